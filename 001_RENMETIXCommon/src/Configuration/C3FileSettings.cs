@@ -5,7 +5,6 @@ using System;
 using SI = RENMETIX.Diagnostics.SmartInspect;
 using RENMETIX.Diagnostics;
 using RENMETIX.Common.Xml;
-using RENMETIX.Common.Security;
 using RENMETIX.Common.Threading;
 using RENMETIX.Win32;
 

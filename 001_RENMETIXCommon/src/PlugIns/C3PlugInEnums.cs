@@ -77,6 +77,26 @@ namespace RENMETIX.Common.PlugIns
         Information = 0,
         Error,
         Warning,
-        ToolTip
+        ToolTip,
+		/// <summary>
+		/// This indicates the notices.
+		/// </summary>
+		NOTICE,
+		/// <summary>
+		/// This indicates the attentions.
+		/// </summary>
+		ATTENTION,			
+		/// <summary>
+		/// This indicates the warnings.
+		/// </summary>
+		WARNING,
+		/// <summary>
+		/// This indicates the ok.
+		/// </summary>
+		OK,	
+		/// <summary>
+		/// This indicates the critical.
+		/// </summary>
+		CRITICAL
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 
 namespace RENMETIX.Common.PlugIns
 {
@@ -68,5 +69,36 @@ namespace RENMETIX.Common.PlugIns
 			this._type=type;
 			this._resourcename=resourcename;
 		} // constructor...
+
+
+		/// <summary>
+		/// Gets or sets the image for the plug-in reading from an embedded resource by its full manifest name.
+		/// </summary>
+		public C3PlugInImageAttribute(string ResourceName, Type type)
+			: base(type)
+		{
+			_type=type;
+			_resourcename=ResourceName;
+		}
+
+		/// <summary>
+		/// Reads the image from the embedded resource of that full name in the type's assembly,
+		/// else as ToolboxBitmapAttribute finds it.
+		/// </summary>
+		public new Image GetImage(Type type)
+		{
+			Assembly assembly = type.Assembly;
+			
+			System.IO.Stream s = (this._resourcename.Length == 0 ? null : assembly.GetManifestResourceStream(this._resourcename));
+			
+			if (s == null) return base.GetImage(type);
+
+			Image i = Image.FromStream(s);
+			
+			s.Close();
+
+			return i;
+
+		}
 	} // C3PlugInImageAttribute (class definition)...
 } // RENMETIX.Common.PlugIns...

@@ -3,13 +3,6 @@ using System;
 namespace RENMETIX.Common.PlugIns
 {
     /// <summary>
-    /// Delegate for plugins to report status changes relayed by the host instance
-    /// </summary>
-    /// <param name="sender"></param>
-    /// <param name="e"></param>
-    public delegate void C3PlugInStatusChangedEventHandler(object sender, C3PlugInStatusChangedEventArgs e);
-    
-    /// <summary>
     /// Delegate to request loading and applying user settings 
     /// for the plugin settings routine
     /// </summary>
