@@ -329,7 +329,7 @@ namespace RENMETIX.Common
 			PropertyDescriptorCollection pd_coll = new PropertyDescriptorCollection(null);
 	
 			// Properties.
-			foreach(PropertyDescriptor pd in TypeDescriptor.GetProperties(this.GetType(), true))
+			foreach(PropertyDescriptor pd in TypeDescriptor.GetProperties(this, true))
 			{
 				pd_coll.Add(new CustomPropertyDescriptor(pd, this));
 			}
