@@ -245,6 +245,10 @@ namespace RENMETIX.Common.InteropServices {
         // Any arrays?
         if (field.FieldType.IsArray) {
           fieldsize = GetFieldSize(field);
+          // An array of records counts each element's record size.
+          if (!field.FieldType.GetElementType().IsPrimitive) {
+            fieldsize *= ((AdvancedMarshaler)Activator.CreateInstance(field.FieldType.GetElementType())).GetSize();
+          }
         } 
         // Is string?
         else if (field.FieldType == typeof(string)) {
