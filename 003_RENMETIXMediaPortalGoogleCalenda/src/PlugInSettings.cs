@@ -3,8 +3,8 @@ using System.IO;
 using System.Xml.Serialization;
 using RENMETIX.Common.Xml;
 using RENMETIX.Common;
-using C3.Diagnostics;
-using C3.Diagnostics.SmartInspect;
+using RENMETIX.Diagnostics;
+using RENMETIX.Diagnostics.SmartInspect;
 
 namespace RENMETIX.MediaPortal.GoogleCalendar
 {

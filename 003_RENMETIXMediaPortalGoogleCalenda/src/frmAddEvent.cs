@@ -274,21 +274,21 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 			task.IsBackground = true;
 			task.Name = "GoogleCalendar_AddEvent";
 			// Set the state before Start(). Otherwise the wait loop below could read a stale
-			// Success or Error from an earlier save and return at once.
-			BackgroundTaskState = Common.Threading.C3TaskBase.TaskStates.InProgress;
+			// Completed or Abended from an earlier save and return at once.
+			BackgroundTaskState = Common.Threading.C3TaskBase.TaskStates.Running;
 			task.Start();
 
 			// Keep pumping MediaPortal's message loop while waiting, so the wait cursor and any
 			// error dialog raised by the worker still render. The loop ends only when the worker
-			// sets Success or Error.
-			while (BackgroundTaskState == Common.Threading.C3TaskBase.TaskStates.InProgress)
+			// sets Completed or Abended.
+			while (BackgroundTaskState == Common.Threading.C3TaskBase.TaskStates.Running)
 			{
 				GUIWindowManager.Process();
 				System.Threading.Thread.Sleep(0);
 				continue;
 			}
-			// True only on Success, so the caller closes the page only after a confirmed save.
-			return BackgroundTaskState == Common.Threading.C3TaskBase.TaskStates.Success ? true : false;
+			// True only on Completed, so the caller closes the page only after a confirmed save.
+			return BackgroundTaskState == Common.Threading.C3TaskBase.TaskStates.Completed ? true : false;
 		}
 
 		/// <summary>
@@ -325,7 +325,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 				GUIWaitCursor.Show();
 
 				// An empty or unparsable start time throws here. The catch then reports it and
-				// sets Error, so the page stays open for correction.
+				// sets Abended, so the page stays open for correction.
 				DateTime dtStartTime = Convert.ToDateTime(strStartTime);
 				// Round-trips through the configured date and time format. Any precision the
 				// format omits is dropped: if it has no seconds, 10:30:45 becomes 10:30:00.
@@ -353,7 +353,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 
 				C3CalendarHelper.AddEvent(frmMain.GoogleService, frmMain.SelectedCalendarObject, strTitle, strDescription, strLocation, dtStartTime, dtEndTime);
 				Trace.LogVerbose("Event was added successfully");
-				BackgroundTaskState = Common.Threading.C3TaskBase.TaskStates.Success;
+				BackgroundTaskState = Common.Threading.C3TaskBase.TaskStates.Completed;
 			}
 			catch (Exception ex)
 			{
@@ -362,8 +362,8 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 				// message. The finally block hides it again on every path.
 				GUIWaitCursor.Hide();
 				frmMain.ShowDialogError("Error!", "Could not add Google calendar event!\n\n" + ex.Message);
-				// Error also ends the UI wait loop, which then returns false.
-				BackgroundTaskState = Common.Threading.C3TaskBase.TaskStates.Error;
+				// Abended also ends the UI wait loop, which then returns false.
+				BackgroundTaskState = Common.Threading.C3TaskBase.TaskStates.Abended;
 			}
 			finally
 			{

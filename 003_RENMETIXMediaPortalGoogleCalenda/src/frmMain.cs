@@ -16,12 +16,8 @@ using RENMETIX.GoogleData.Calendar;
 using Google.GData.Client;
 using Google.GData.Calendar;
 
-using MediaPortal;
-using MediaPortal.Ripper;
 using MediaPortal.Configuration;
 using MediaPortal.GUI.Library;
-using MediaPortal.Player;
-using MediaPortal.Util;
 using MediaPortal.Dialogs;
 using Action = MediaPortal.GUI.Library.Action;
 
@@ -333,7 +329,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
                         // Undoes the one-entry restore when the event fetch failed, so the next
                         // click lists calendars again instead of reusing a calendar that could not
                         // be read.
-                        if (this.BackgroundTaskState == C3TaskBase.TaskStates.Error)
+                        if (this.BackgroundTaskState == C3TaskBase.TaskStates.Abended)
                         {
                             Trace.LogVerbose(@"Resetting internal storage due to initial calendar load exception!");
                             GoogleCalendars.Clear();
@@ -664,7 +660,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
             bkgrnd.Start();
             // Blocks the GUI thread until the worker leaves Running, pumping
             // GUIWindowManager.Process so the screen keeps redrawing and the wait cursor animates.
-            // The worker must always set Completed or Error, or this loop never exits.
+            // The worker must always set Completed or Abended, or this loop never exits.
             while (BackgroundTaskState == C3TaskBase.TaskStates.Running)
             {
                 GUIWindowManager.Process();
@@ -704,7 +700,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
                     error_message += "\nPlease set your Google authentication credentials in plugin configuration GUI.";
 
                 ShowDialogError(this.PluginName() + @" Error!", error_message);
-                this.BackgroundTaskState    = C3TaskBase.TaskStates.Error;
+                this.BackgroundTaskState    = C3TaskBase.TaskStates.Abended;
             }
             finally
             {
@@ -730,9 +726,9 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
                 Thread.Sleep(0);
             }
 
-            // On Error the old event list and details stay on screen; the worker has already shown
+            // On Abended the old event list and details stay on screen; the worker has already shown
             // the error dialog.
-            if (this.BackgroundTaskState == C3TaskBase.TaskStates.Error)
+            if (this.BackgroundTaskState == C3TaskBase.TaskStates.Abended)
                 return;
 
             ClearEventDetails();
@@ -831,9 +827,9 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
                 Trace.LogException(C3Trace.CurrentMethodNameClass + @": " + ex.Message, ex);
                 GUIWaitCursor.Hide();
                 ShowDialogError(this.PluginName() + @" Error!", "Could not query Google calendar event list!\n\n" + ex.Message);
-                // Error is set after the dialog is closed, so the GUI loop keeps pumping while the
+                // Abended is set after the dialog is closed, so the GUI loop keeps pumping while the
                 // dialog is modal.
-                this.BackgroundTaskState    = C3TaskBase.TaskStates.Error;
+                this.BackgroundTaskState    = C3TaskBase.TaskStates.Abended;
             }
             finally
             {
@@ -876,7 +872,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
                 Trace.LogValue(Level.Verbose, @"butSort.IsAscending", this.butSort.IsAscending);
                 // Sorts in place by the enum name as the property name, so enum member names must
                 // match properties of the event entry.
-                GoogleCalendarEvents.Sort(this.SelectedSortEventMethod.ToString(), this.SelectedSortOrder);
+                GoogleCalendarEvents.Sort(this.SelectedSortEventMethod.ToString(), (SortOrders)this.SelectedSortOrder);
 
                 Trace.LogCollection(Level.Verbose, @"Loading sorted calendar events to form event list", GoogleCalendarEvents);
 

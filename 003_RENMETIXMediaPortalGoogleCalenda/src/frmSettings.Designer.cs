@@ -276,7 +276,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar {
                 Trace.LogVerbose("Testing Google authentication ...");
                 Google.GData.Calendar.CalendarService cs = RENMETIX.GoogleData.Calendar.C3CalendarHelper.GetService("MediaPortal", txtUserID.Text, txtPassword.Text);
                 Trace.LogObject(Level.Verbose, "Google Service object", cs);
-                C3CalendarEntryCollection list = RENMETIX.GoogleData.Calendar.C3CalendarHelper.GetAllCalendars(cs);
+                C3CalendarEntryCollection list = RENMETIX.GoogleData.Calendar.C3CalendarHelper.GetAllCalendars(cs, null, null);
                 Trace.LogObject(Level.Verbose, "Google Calendars for user", list);
                 string calendarsList = "\n\nYour Calendars:\n\n";
                 foreach (C3CalendarEntry calendar in list) {
