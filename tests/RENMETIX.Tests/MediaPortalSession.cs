@@ -67,7 +67,7 @@ namespace RENMETIX.Tests
 		public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
 		private readonly Queue<Action<Form>> _steps = new Queue<Action<Form>>();
 		private readonly Timer _timer = new Timer();
-		private bool _busy;
+		private readonly HashSet<Form> _busy = new HashSet<Form>();
 
 		public DialogScript Then(Action<Form> step) { _steps.Enqueue(step); return this; }
 
@@ -92,12 +92,12 @@ namespace RENMETIX.Tests
 				top.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
 				top.Close();
 			}
-			else if (_steps.Count > 0 && top.Visible && !_busy)
+			else if (_steps.Count > 0 && top.Visible && !_busy.Contains(top))
 			{
 				// Run outside the tick, so that a dialog the step opens lets the timer tick again.
 				Action<Form> step = _steps.Dequeue();
-				_busy = true;
-				top.BeginInvoke((MethodInvoker)delegate { try { step(top); } finally { _busy = false; } });
+				_busy.Add(top);
+				top.BeginInvoke((MethodInvoker)delegate { try { step(top); } finally { _busy.Remove(top); } });
 			}
 		}
 

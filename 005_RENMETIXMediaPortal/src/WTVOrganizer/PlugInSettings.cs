@@ -7,7 +7,6 @@ using MediaPortal.Configuration;
 using RENMETIX.Common.Xml;
 using RENMETIX.Diagnostics;
 using RENMETIX.Diagnostics.SmartInspect;
-using Log = MediaPortal.Services.Log;
 
 namespace RENMETIX.MediaPortal.WTVOrganizer
 {
@@ -82,7 +81,7 @@ namespace RENMETIX.MediaPortal.WTVOrganizer
 					PlugSettings = new PlugInSettings() { };
 					// The defaults are written at once, so later loads find the file and take the
 					// load branch instead of recreating them.
-					C3XmlSerializer<PlugInSettings>.Save(PlugSettings, SerializedSettingsPath);
+					C3XmlSerializer<PlugInSettings>.Save(PlugSettings, SerializedSettingsPath, SerializedFormat.Binary);
 				}
 
 				Trace.LogObject(Level.Verbose, "Plugin settings object", PlugSettings);
