@@ -370,7 +370,7 @@ namespace RENMETIX.Common
 				StringBuilder sb = new StringBuilder();
 				foreach (byte inb in b)
 				{
-					sb.Append(string.Format("{0:X1}", inb));
+					sb.Append(string.Format("{0:X2}", inb));
 				}
 
 				C3Trace.LogValue(Level.Verbose, "String MD5 Hash Value", sb.ToString());
@@ -455,7 +455,7 @@ namespace RENMETIX.Common
 				StringBuilder sb = new StringBuilder();
 				foreach (byte inb in b)
 				{
-					sb.Append(string.Format("{0:X1}", inb));
+					sb.Append(string.Format("{0:X2}", inb));
 				}
 
 				C3Trace.LogValue(Level.Verbose, "String MD5 Hash Value", sb.ToString());

@@ -174,7 +174,7 @@ namespace RENMETIX.Common
         /// <returns>the index of the item, or -1 if it is not found</returns>   
         public static int GetIndexByValue(ListControl oListControl, Object Value)
         {
-            ArrayList itemList = (ArrayList)oListControl.DataSource;
+            IList itemList = (IList)oListControl.DataSource;
 
             for (int i = 0; i < itemList.Count; i++)
             {
