@@ -10,7 +10,7 @@ if ! dpkg -s mono-complete xvfb xauth gcc >/dev/null 2>&1; then
 fi
 dotnet build RENMETIX.slnx -nologo -v q >&2
 home="${RENMETIX_HOME:-$HOME/.renmetix}"
-mkdir -p "$home/config"
+mkdir -p "$home"
 [ -f "$home/GoogleDataStore.xml" ] || cp stubs/GoogleData/GoogleDataStore.xml "$home/"
 export GOOGLEDATA_STORE="$home/GoogleDataStore.xml" MONO_IOMAP=all
 host=(mono bin/MediaPortalHost.exe --plugins bin --pattern "RENMETIX.MediaPortal*.dll" --skin bin/skin --config "$home/config")

@@ -101,7 +101,7 @@ namespace RENMETIX.Diagnostics
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void EnterMethod(Level level)
 		{
-			if (IsOn(level)) Write(level, "Enter " + MethodName(CallerFrame()));
+			WriteCaller(level, "Enter ");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -113,19 +113,17 @@ namespace RENMETIX.Diagnostics
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LeaveMethod(Level level)
 		{
-			if (IsOn(level)) Write(level, "Leave " + MethodName(CallerFrame()));
+			WriteCaller(level, "Leave ");
 		}
 
-		/// <summary>First frame outside this class.</summary>
-		private static StackFrame CallerFrame()
+		/// <summary>Writes the text and the name of the first method on the stack outside this class.</summary>
+		private void WriteCaller(Level level, string text)
 		{
+			if (!IsOn(level)) return;
 			StackTrace stack = new StackTrace(1, false);
-			for (int i = 0; i < stack.FrameCount; i++)
-			{
-				MethodBase method = stack.GetFrame(i).GetMethod();
-				if (method != null && method.DeclaringType != typeof(C3TraceSession)) return stack.GetFrame(i);
-			}
-			return stack.GetFrame(stack.FrameCount - 1);
+			int i = 0;
+			while (i < stack.FrameCount - 1 && (stack.GetFrame(i).GetMethod() == null || stack.GetFrame(i).GetMethod().DeclaringType == typeof(C3TraceSession))) i++;
+			Write(level, text + MethodName(stack.GetFrame(i)));
 		}
 
 		#endregion Methods

@@ -23,14 +23,13 @@ namespace RENMETIX.Common.InteropServices {
       ReadMethods[typeof(char[])]  = typeof(BinaryReader).GetMethod("ReadChars");
       ReadMethods[typeof(byte[])]  = typeof(BinaryReader).GetMethod("ReadBytes");
       WriteMethods[typeof(char[])] = self.GetMethod("WriteCharArray", statics);
-      WriteMethods[typeof(byte[])] = self.GetMethod("WriteByteArray", statics);
-      // int[] is read with an element count and written with the byte count that GetSize counts.
-      ReadMethods[typeof(int[])]   = self.GetMethod("ReadInt32Array", statics);
-      WriteMethods[typeof(int[])]  = self.GetMethod("WriteInt32Array", statics);
-      foreach (Type type in new Type[] {typeof(short), typeof(long), typeof(ushort), typeof(uint), typeof(ulong), typeof(sbyte), typeof(float), typeof(double), typeof(bool)}) {
+      WriteMethods[typeof(byte[])] = self.GetMethod("WriteArray", statics).MakeGenericMethod(typeof(byte));
+      foreach (Type type in new Type[] {typeof(int), typeof(short), typeof(long), typeof(ushort), typeof(uint), typeof(ulong), typeof(sbyte), typeof(float), typeof(double), typeof(bool)}) {
         ReadMethods[type.MakeArrayType()]  = self.GetMethod("ReadArray", statics).MakeGenericMethod(type);
         WriteMethods[type.MakeArrayType()] = self.GetMethod("WriteArray", statics).MakeGenericMethod(type);
       }
+      // int[] is read with an element count but written with the byte count that GetSize counts.
+      WriteMethods[typeof(int[])]  = self.GetMethod("WriteInt32Array", statics);
 
       ReadMethods[typeof(string)]  = self.GetMethod("ReadString", statics);
       WriteMethods[typeof(string)] = self.GetMethod("WriteString", statics);
@@ -60,21 +59,10 @@ namespace RENMETIX.Common.InteropServices {
     }
 
     #region Arrays
-    /// <summary>Writes exactly count bytes: the array cut or padded with zeros.</summary>
-    private static void WriteByteArray(BinaryWriter writer, byte[] array, int count) {
-      byte[] bytes = new byte[count];
-      if (array != null) Array.Copy(array, bytes, Math.Min(count, array.Length));
-      writer.Write(bytes);
-    }
-
     /// <summary>Writes exactly count one-byte characters: the array cut or padded with blanks.</summary>
     private static void WriteCharArray(BinaryWriter writer, char[] array, int count) {
       string text = (array == null ? string.Empty : new string(array));
       writer.Write(Encoding.ASCII.GetBytes(text.PadRight(count).Substring(0, count)));
-    }
-
-    private static int[] ReadInt32Array(BinaryReader reader, int count) {
-      return ReadArray<int>(reader, count);
     }
 
     /// <summary>count is in bytes, four to an element.</summary>

@@ -39,11 +39,11 @@ namespace MediaPortal.GUI.Library
 		public static string Skin = string.Empty;
 	}
 
+	/// <summary>The busy animation; a console has nothing to draw.</summary>
 	public static class GUIWaitCursor
 	{
-		public static bool Visible { get; private set; }
-		public static void Show() { Visible = true; }
-		public static void Hide() { Visible = false; }
+		public static void Show() {}
+		public static void Hide() {}
 	}
 
 	public class Action
@@ -71,16 +71,14 @@ namespace MediaPortal.GUI.Library
 			GUI_MSG_ITEM_FOCUS_CHANGED
 		}
 
-		public GUIMessage(MessageType message, int targetWindowId, int senderControlId, int param1)
+		public GUIMessage(MessageType message, int senderControlId, int param1)
 		{
 			Message = message;
-			TargetWindowId = targetWindowId;
 			SenderControlId = senderControlId;
 			Param1 = param1;
 		}
 
 		public MessageType Message { get; private set; }
-		public int TargetWindowId { get; private set; }
 		public int SenderControlId { get; private set; }
 		public int Param1 { get; private set; }
 		public override string ToString() { return Message + " sender=" + SenderControlId + " param1=" + Param1; }
@@ -139,12 +137,10 @@ namespace MediaPortal.GUI.Library
 		{
 			Label = label;
 			Label2 = label2;
-			Path = path;
 			IsFolder = isFolder;
 		}
 		public string Label { get; set; }
 		public string Label2 { get; set; }
-		public string Path { get; set; }
 		public bool IsFolder { get; set; }
 		public object MusicTag { get; set; }
 		public override string ToString() { return Label + " | " + Label2; }
@@ -290,11 +286,6 @@ namespace MediaPortal.GUI.Library
 
 		public static IEnumerable<GUIWindow> Windows { get { return _windows.Values; } }
 
-		public static void ActivateWindow(int windowId)
-		{
-			ActivateWindow(windowId, false);
-		}
-
 		/// <summary>The active window gets the deinit message, the new one the init message naming the window left.</summary>
 		public static void ActivateWindow(int windowId, bool replaceWindow)
 		{
@@ -313,9 +304,9 @@ namespace MediaPortal.GUI.Library
 		private static void Switch(int from, int to)
 		{
 			GUIWindow left = GetWindow(from);
-			if (left != null) left.OnMessage(new GUIMessage(GUIMessage.MessageType.GUI_MSG_WINDOW_DEINIT, from, 0, to));
+			if (left != null) left.OnMessage(new GUIMessage(GUIMessage.MessageType.GUI_MSG_WINDOW_DEINIT, 0, to));
 			ActiveWindow = to;
-			GetWindow(to).OnMessage(new GUIMessage(GUIMessage.MessageType.GUI_MSG_WINDOW_INIT, to, 0, from));
+			GetWindow(to).OnMessage(new GUIMessage(GUIMessage.MessageType.GUI_MSG_WINDOW_INIT, 0, from));
 		}
 
 		/// <summary>Renders one frame; here it only yields to the other threads.</summary>

@@ -101,16 +101,16 @@ namespace MediaPortalHost
 						SetupForms[int.Parse(words[1])].ShowPlugin();
 						return true;
 					case "open":
-						GUIWindowManager.ActivateWindow(int.Parse(words[1]));
+						GUIWindowManager.ActivateWindow(int.Parse(words[1]), false);
 						break;
 					case "click":
-						active.OnMessage(new GUIMessage(GUIMessage.MessageType.GUI_MSG_CLICKED, active.GetID, int.Parse(words[1]), 0));
+						active.OnMessage(new GUIMessage(GUIMessage.MessageType.GUI_MSG_CLICKED, int.Parse(words[1]), 0));
 						break;
 					case "focus":
 						GUIListControl list = (GUIListControl)active.GetControl(int.Parse(words[1]));
 						list.SelectedListItemIndex = int.Parse(words[2]);
 						active.FocusedControlId = list.GetID;
-						active.OnMessage(new GUIMessage(GUIMessage.MessageType.GUI_MSG_ITEM_FOCUS_CHANGED, active.GetID, list.GetID, 0));
+						active.OnMessage(new GUIMessage(GUIMessage.MessageType.GUI_MSG_ITEM_FOCUS_CHANGED, list.GetID, 0));
 						break;
 					case "sort":
 						((GUISortButtonControl)active.GetControl(int.Parse(words[1]))).ToggleSortDirection();
