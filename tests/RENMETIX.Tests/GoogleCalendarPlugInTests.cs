@@ -45,6 +45,12 @@ namespace RENMETIX.Tests
 			Assert.Contains("C3Crypto=", file);
 			Assert.DoesNotContain(SampleStore.Password, file);
 
+			// The window, loaded again after the setup, reads the saved account; quit keeps it.
+			session.Run("open 80000");
+			Assert.Contains("0. Dentist |", session.Run("click 3000", "0"));
+			Host.Stop();
+			Assert.Contains("<UserID>" + SampleStore.User + "</UserID>", File.ReadAllText(Path.Combine(session.Config, "C3.MediaPortal.GoogleCalendar.xml")));
+
 			string user = null, password = null;
 			new DialogScript().Then(form => { user = DialogScript.Find(form, "txtUserID").Text; password = DialogScript.Find(form, "txtPassword").Text; form.Close(); })
 				.Run(() => session.Run("setup 0"));

@@ -2,7 +2,7 @@
 // for the plug-ins on a console: loads the plug-in assemblies from a folder, lists their
 // ISetupForm entries and opens their setup (ShowPlugin), creates, registers and Init()s their
 // windows, prints the active window's controls as text, and takes typed commands. On quit every
-// window gets DeInit, as at MediaPortal's shutdown.
+// window gets DeInit, as at MediaPortal's shutdown; a setup runs between a DeInit and a new Init.
 //   MediaPortalHost --plugins <folder> [--pattern <*.dll>] --skin <folder> --config <folder>
 using System;
 using System.Collections.Generic;
@@ -20,6 +20,7 @@ namespace MediaPortalHost
 			"commands: setups | setup <n> | open <window id> | click <control id> | focus <list id> <item> | sort <control id> | menu | back | show | quit";
 
 		public static readonly List<ISetupForm> SetupForms = new List<ISetupForm>();
+		private static string[] _started;
 
 		[STAThread]
 		public static int Main(string[] args)
@@ -47,6 +48,7 @@ namespace MediaPortalHost
 		/// <summary>Sets the folders, registers the dialogs, then loads the plug-ins' setup entries and windows.</summary>
 		public static void Start(string pluginFolder, string pattern, string skinFolder, string configFolder)
 		{
+			_started = new string[] { pluginFolder, pattern, skinFolder, configFolder };
 			GUIWindowManager.Clear();
 			SetupForms.Clear();
 			GUIGraphicsContext.Skin = skinFolder;
@@ -98,7 +100,11 @@ namespace MediaPortalHost
 						}
 						return true;
 					case "setup":
-						SetupForms[int.Parse(words[1])].ShowPlugin();
+						// As in MediaPortal's configuration program: the windows are closed during the setup and loaded again after it.
+						ISetupForm setup = SetupForms[int.Parse(words[1])];
+						Stop();
+						setup.ShowPlugin();
+						Start(_started[0], _started[1], _started[2], _started[3]);
 						return true;
 					case "open":
 						GUIWindowManager.ActivateWindow(int.Parse(words[1]), false);
