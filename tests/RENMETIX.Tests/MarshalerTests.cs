@@ -30,6 +30,18 @@ namespace RENMETIX.Tests
 		[CustomMarshalAs(SizeConst = 4, IsMvsFullWord = true)] public string Name;
 	}
 
+	public class ShortArrayRecord : AdvancedMarshaler
+	{
+		[CustomMarshalAs(SizeConst = 4)] public short[] Vals;
+		public byte End;
+	}
+
+	public class FlagRecord : AdvancedMarshaler
+	{
+		public bool Ok;
+		public int N;
+	}
+
 	public class MarshalerTests
 	{
 		[Fact]
@@ -70,6 +82,30 @@ namespace RENMETIX.Tests
 			Assert.Equal("IN", read.Inner.Code);
 			Assert.Equal("B2", read.Items[1].Code);
 			Assert.Equal(0x0A0B0C0Du, read.Word.Value);
+		}
+
+		[Fact]
+		public void PrimitiveArraysAndBoolsTakeTheBytesThatTheSizeCounts()
+		{
+			ShortArrayRecord shorts = new ShortArrayRecord();
+			shorts.Vals = new short[] { 258, 772 };
+			shorts.End = 238;
+			shorts.Serialize();
+			Assert.Equal(new byte[] { 2, 1, 4, 3, 0xEE }, shorts.ByteArray);
+			ShortArrayRecord readShorts = new ShortArrayRecord();
+			readShorts.DeserializeFromByteArray(shorts.ByteArray);
+			Assert.Equal(new short[] { 258, 772 }, readShorts.Vals);
+			Assert.Equal(238, readShorts.End);
+
+			FlagRecord flag = new FlagRecord();
+			flag.Ok = true;
+			flag.N = 5;
+			flag.Serialize();
+			Assert.Equal(new byte[] { 1, 0, 0, 0, 5, 0, 0, 0 }, flag.ByteArray);
+			FlagRecord readFlag = new FlagRecord();
+			readFlag.DeserializeFromByteArray(flag.ByteArray);
+			Assert.True(readFlag.Ok);
+			Assert.Equal(5, readFlag.N);
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -28,19 +29,20 @@ namespace RENMETIX.Common.InteropServices {
         ReadMethods[type.MakeArrayType()]  = self.GetMethod("ReadArray", statics).MakeGenericMethod(type);
         WriteMethods[type.MakeArrayType()] = self.GetMethod("WriteArray", statics).MakeGenericMethod(type);
       }
-      // int[] is read with an element count but written with the byte count that GetSize counts.
-      WriteMethods[typeof(int[])]  = self.GetMethod("WriteInt32Array", statics);
+      // The other arrays take the byte count that GetSize counts; int[] is read with an element count.
+      ReadMethods[typeof(int[])]   = self.GetMethod("ReadInt32Array", statics);
 
       ReadMethods[typeof(string)]  = self.GetMethod("ReadString", statics);
       WriteMethods[typeof(string)] = self.GetMethod("WriteString", statics);
 
       // Primitives that the value-type path does not convert are read and written as they are.
-      ReadMethods[typeof(bool)]   = typeof(BinaryReader).GetMethod("ReadBoolean");
+      ReadMethods[typeof(bool)]   = new BooleanMethod();
+      WriteMethods[typeof(bool)]  = ReadMethods[typeof(bool)];
       ReadMethods[typeof(char)]   = typeof(BinaryReader).GetMethod("ReadChar");
       ReadMethods[typeof(sbyte)]  = typeof(BinaryReader).GetMethod("ReadSByte");
       ReadMethods[typeof(float)]  = typeof(BinaryReader).GetMethod("ReadSingle");
       ReadMethods[typeof(double)] = typeof(BinaryReader).GetMethod("ReadDouble");
-      foreach (Type type in new Type[] {typeof(bool), typeof(char), typeof(sbyte), typeof(float), typeof(double)}) {
+      foreach (Type type in new Type[] {typeof(char), typeof(sbyte), typeof(float), typeof(double)}) {
         WriteMethods[type] = typeof(BinaryWriter).GetMethod("Write", new Type[] {type});
       }
 
@@ -65,25 +67,53 @@ namespace RENMETIX.Common.InteropServices {
       writer.Write(Encoding.ASCII.GetBytes(text.PadRight(count).Substring(0, count)));
     }
 
-    /// <summary>count is in bytes, four to an element.</summary>
-    private static void WriteInt32Array(BinaryWriter writer, int[] array, int count) {
-      WriteArray<int>(writer, array, count / 4);
+    /// <summary>count is in elements, four bytes each.</summary>
+    private static int[] ReadInt32Array(BinaryReader reader, int count) {
+      return ReadArray<int>(reader, count * 4);
     }
 
+    /// <summary>Reads count bytes into as many whole elements as they hold.</summary>
     private static T[] ReadArray<T>(BinaryReader reader, int count) where T : struct {
-      T[] array = new T[count];
-      byte[] bytes = reader.ReadBytes(Buffer.ByteLength(array));
-      Buffer.BlockCopy(bytes, 0, array, 0, bytes.Length);
+      T[] array = new T[count / Buffer.ByteLength(new T[1])];
+      byte[] bytes = reader.ReadBytes(count);
+      Buffer.BlockCopy(bytes, 0, array, 0, Math.Min(bytes.Length, Buffer.ByteLength(array)));
       return array;
     }
 
-    /// <summary>Writes exactly count elements: the array cut or padded with zeros.</summary>
+    /// <summary>Writes exactly count bytes: the array cut or padded with zeros.</summary>
     private static void WriteArray<T>(BinaryWriter writer, T[] array, int count) where T : struct {
-      T[] fixedarray = new T[count];
-      if (array != null) Array.Copy(array, fixedarray, Math.Min(count, array.Length));
-      byte[] bytes = new byte[Buffer.ByteLength(fixedarray)];
-      Buffer.BlockCopy(fixedarray, 0, bytes, 0, bytes.Length);
+      T[] fixedarray = new T[count / Buffer.ByteLength(new T[1])];
+      if (array != null) Array.Copy(array, fixedarray, Math.Min(fixedarray.Length, array.Length));
+      byte[] bytes = new byte[count];
+      Buffer.BlockCopy(fixedarray, 0, bytes, 0, Buffer.ByteLength(fixedarray));
       writer.Write(bytes);
+    }
+    #endregion
+
+    #region Boolean
+    /// <summary>
+    /// A bool field in the four bytes that GetSize counts (Marshal.SizeOf), where BinaryReader and
+    /// BinaryWriter take one. Its call sites invoke it on the reader, or on the writer with the value.
+    /// </summary>
+    private sealed class BooleanMethod : MethodInfo {
+      public override object Invoke(object target, BindingFlags flags, Binder binder, object[] args, CultureInfo culture) {
+        BinaryReader reader = target as BinaryReader;
+        if (reader != null) return reader.ReadInt32() != 0;
+        ((BinaryWriter)target).Write((bool)args[0] ? 1 : 0);
+        return null;
+      }
+      public override string Name { get { return "Boolean"; } }
+      public override Type DeclaringType { get { return typeof(MarshallingMethods); } }
+      public override Type ReflectedType { get { return typeof(MarshallingMethods); } }
+      public override MethodAttributes Attributes { get { return MethodAttributes.Public; } }
+      public override RuntimeMethodHandle MethodHandle { get { throw new NotSupportedException(); } }
+      public override ICustomAttributeProvider ReturnTypeCustomAttributes { get { return null; } }
+      public override MethodInfo GetBaseDefinition() { return this; }
+      public override MethodImplAttributes GetMethodImplementationFlags() { return MethodImplAttributes.IL; }
+      public override ParameterInfo[] GetParameters() { return new ParameterInfo[0]; }
+      public override object[] GetCustomAttributes(bool inherit) { return new object[0]; }
+      public override object[] GetCustomAttributes(Type attributeType, bool inherit) { return new object[0]; }
+      public override bool IsDefined(Type attributeType, bool inherit) { return false; }
     }
     #endregion
 
