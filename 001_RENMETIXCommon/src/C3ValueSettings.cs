@@ -217,12 +217,12 @@ namespace RENMETIX.Common
 
 		public AttributeCollection GetAttributes()
 		{
-			return TypeDescriptor.GetAttributes(GetType(), true);
+			return TypeDescriptor.GetAttributes(this, true);
 		}
 	
 		public string GetClassName()
 		{
-			return TypeDescriptor.GetClassName(GetType(), true);
+			return TypeDescriptor.GetClassName(this, true);
 		}
 
 		// Return the getter code as a string.
@@ -288,12 +288,12 @@ namespace RENMETIX.Common
 
 		public EventDescriptorCollection GetEvents()
 		{
-			return (TypeDescriptor.GetEvents(GetType(), true));
+			return (TypeDescriptor.GetEvents(this, true));
 		}
 
 		public PropertyDescriptor GetDefaultProperty()
 		{
-			return (TypeDescriptor.GetDefaultProperty(this.GetType(), true));
+			return (TypeDescriptor.GetDefaultProperty(this, true));
 		}
 
 		public TypeConverter GetConverter()
@@ -309,12 +309,12 @@ namespace RENMETIX.Common
 		
 		public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
 		{
-			return (TypeDescriptor.GetEvents(this.GetType(), attributes, true));
+			return (TypeDescriptor.GetEvents(this, attributes, true));
 		}
 	
 		public EventDescriptor GetDefaultEvent()
 		{
-			return (TypeDescriptor.GetDefaultEvent(this.GetType(), true));
+			return (TypeDescriptor.GetDefaultEvent(this, true));
 		}
 		
 		/// <summary>

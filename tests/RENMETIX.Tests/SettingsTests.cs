@@ -84,6 +84,8 @@ namespace RENMETIX.Tests
 			C3FileSettings.SetValue(path, "Port", "9090");
 			Assert.Equal("localhost", C3FileSettings.GetValue(path, "host", "none"));
 			Assert.Equal("9090", C3FileSettings.GetValue(path, "Port", "80"));
+			C3FileSettings.SetValue(path, "port", "7070");
+			Assert.Equal("7070", C3FileSettings.GetValue(path, "Port", "80"));
 		}
 	}
 }

@@ -14,6 +14,8 @@ namespace RENMETIX.Tests
 			Assert.Equal(3, setting.Index);
 			Assert.Equal("blue", setting.Value);
 			Assert.Equal("3|blue", converter.ConvertTo(setting, typeof(string)));
+			Assert.Equal("RENMETIX.Common.Setting", TypeDescriptor.GetClassName(setting));
+			Assert.Equal(typeof(Setting.C3SettingTypeConverter).AssemblyQualifiedName, ((TypeConverterAttribute)TypeDescriptor.GetAttributes(setting)[typeof(TypeConverterAttribute)]).ConverterTypeName);
 
 			PropertyDescriptorCollection properties = setting.GetProperties();
 			Assert.NotNull(properties["Index"]);

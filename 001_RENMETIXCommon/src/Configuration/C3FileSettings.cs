@@ -54,8 +54,7 @@ namespace RENMETIX.Common.Configuration {
         bool found = false;
         for (int i = 0; i < keylist.Length; i++) {
           if (string.Compare(keylist[i], key, true) == 0) {
-            // The entry is looked up by the caller's spelling of the key, not by keylist[i].
-            config.AppSettings.Settings[key].Value = value;
+            config.AppSettings.Settings[keylist[i]].Value = value;
             found = true;
             break;
           } // if
