@@ -121,13 +121,21 @@ namespace RENMETIX.GoogleData.Calendar
 
 			C3CalendarEventEntryCollection results = new C3CalendarEventEntryCollection();
 			C3CalendarEventEntry c3cee;
-			foreach (EventEntry ee in calFeed.Entries)
+			while (true)
 			{
-				c3cee = GetC3CalendarEventEntryFromGoogleDataEventEntry(ee);
-				// Every event shares the same calendar instance, so a change to it shows on all of
-				// them.
-				c3cee.Calendar = calendar;
-				results.Add(c3cee);
+				foreach (EventEntry ee in calFeed.Entries)
+				{
+					c3cee = GetC3CalendarEventEntryFromGoogleDataEventEntry(ee);
+					// Every event shares the same calendar instance, so a change to it shows on all of
+					// them.
+					c3cee.Calendar = calendar;
+					results.Add(c3cee);
+				}
+				// The server sends the feed a page at a time; each page but the last links the next.
+				if (calFeed.NextChunk == null)
+					break;
+				query.Uri = new Uri(calFeed.NextChunk);
+				calFeed = service.Query(query);
 			}
 
 			return results;

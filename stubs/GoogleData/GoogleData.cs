@@ -6,6 +6,8 @@
 // GoogleDataStore.xml beside this assembly. Feed addresses are only parsed, never contacted:
 //   .../feeds/<user>/allcalendars/full       the account's calendars
 //   .../feeds/<calendar id>/private/full     a calendar's events; the default calendar's id is the user
+// As on the server, an event feed comes in pages of 25 entries; "start-index" (from 1) in the
+// address picks the page, and each page but the last names the next in NextChunk.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -59,6 +61,8 @@ namespace Google.GData.Client
 	{
 		internal AtomFeed() { Entries = new List<T>(); }
 		public List<T> Entries { get; private set; }
+		/// <summary>Address of the feed's next page, or null on the last page.</summary>
+		public string NextChunk { get; internal set; }
 	}
 
 	public class FeedQuery
@@ -133,6 +137,7 @@ namespace Google.GData.Calendar
 	public class CalendarService
 	{
 		private const string FEEDS = "/calendar/feeds/";
+		private const int PAGE_SIZE = 25;
 
 		public CalendarService(string applicationName) {}
 
@@ -173,12 +178,13 @@ namespace Google.GData.Calendar
 		{
 			XmlDocument store = Load();
 			XmlElement calendar = Calendar(store, query.Uri);
+			Uri feedUri = new Uri(query.Uri.GetLeftPart(UriPartial.Path));
 			EventFeed feed = new EventFeed();
 			foreach (XmlElement item in calendar.SelectNodes("event"))
 			{
 				EventEntry entry = new EventEntry();
-				entry.Id = new AtomId(query.Uri.AbsoluteUri + "/" + item.GetAttribute("id"));
-				entry.FeedUri = query.Uri;
+				entry.Id = new AtomId(feedUri.AbsoluteUri + "/" + item.GetAttribute("id"));
+				entry.FeedUri = feedUri;
 				entry.Title.Text = item.GetAttribute("title");
 				entry.Content.Content = item.GetAttribute("content");
 				entry.Updated = Date(item.GetAttribute("updated"));
@@ -194,6 +200,12 @@ namespace Google.GData.Calendar
 				int order = a.Times[0].StartTime.CompareTo(b.Times[0].StartTime);
 				return query.SortOrder == CalendarSortOrder.descending ? -order : order;
 			});
+			const string START_INDEX = "?start-index=";
+			int skip = query.Uri.Query.StartsWith(START_INDEX) ? int.Parse(query.Uri.Query.Substring(START_INDEX.Length)) - 1 : 0;
+			if (feed.Entries.Count > skip + PAGE_SIZE)
+				feed.NextChunk = feedUri.AbsoluteUri + START_INDEX + (skip + PAGE_SIZE + 1);
+			feed.Entries.RemoveRange(0, Math.Min(skip, feed.Entries.Count));
+			if (feed.Entries.Count > PAGE_SIZE) feed.Entries.RemoveRange(PAGE_SIZE, feed.Entries.Count - PAGE_SIZE);
 			return feed;
 		}
 

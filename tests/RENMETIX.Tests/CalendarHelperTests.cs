@@ -65,6 +65,10 @@ namespace RENMETIX.Tests
 			C3CalendarHelper.AddEvent(service, holidays, "New Year", "", "", new DateTime(2027, 1, 1), new DateTime(2027, 1, 2));
 			Assert.Equal(3, C3CalendarHelper.GetAllEvents(service, holidays, null, null, CalendarSortOrder.ascending).Count);
 
+			// More events than one page of the feed: all are read, and all are deleted.
+			for (int day = 1; day <= 25; day++)
+				C3CalendarHelper.AddEvent(service, null, "Day " + day, "", "", new DateTime(2027, 2, day), new DateTime(2027, 2, day, 1, 0, 0));
+			Assert.Equal(29, C3CalendarHelper.GetAllEvents(service, null, null, CalendarSortOrder.ascending).Count);
 			C3CalendarHelper.ClearAll(service);
 			Assert.Empty(C3CalendarHelper.GetAllEvents(service, null, null, CalendarSortOrder.ascending));
 			Assert.Equal(3, C3CalendarHelper.GetAllEvents(service, holidays, null, null, CalendarSortOrder.ascending).Count);
