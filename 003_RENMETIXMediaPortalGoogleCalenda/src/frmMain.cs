@@ -256,14 +256,14 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 
                 Trace.LogVerbose(C3Trace.CurrentMethodNameClass + @" Event");
 
-                PlugInSettings.SelectedCalendarTitle        = this.SelectedCalendarTitle;
                 PlugInSettings.SelectedEventTimeRange       = SelectedEventTimeRange.ToString();
                 PlugInSettings.SelectedSortEventMethod      = this.SelectedSortEventMethod.ToString();
 
-                // The event link is saved only when a calendar is selected; otherwise the
-                // previously saved link is kept.
+                // The title and event link are saved only when a calendar is selected; otherwise
+                // the previously saved ones are kept.
                 if (SelectedCalendarIndex != -1)
                 {
+                    PlugInSettings.SelectedCalendarTitle    = this.SelectedCalendarTitle;
                     Trace.LogVerbose(@"Saving initial calendar settings ...");
                     C3CalendarEntry calendarobject = GoogleCalendars[SelectedCalendarIndex];
                     if (PlugInSettings.LastUsedCalendarDisplay)
@@ -350,8 +350,9 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
                     GUIControl.FocusControl(this.GetID, this.lstEvents.GetID);
                 }
 
-                // Subscribed on every page load, so each reopening of the window adds another
-                // handler and a sort change reloads the list once per load.
+                // Subscribed on every page load; the earlier subscription is removed first, so a
+                // sort change reloads the list once however often the window was opened.
+                butSort.SortChanged -= new SortEventHandler(butSort_OnSortChanged);
                 butSort.SortChanged += new SortEventHandler(butSort_OnSortChanged);
 
                 base.OnPageLoad();
@@ -736,9 +737,8 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 
             if (GoogleCalendarEvents.Count > 0)
             {
-                // Selects the second item slot when any events exist; with exactly one event this
-                // index runs past the single entry.
-                lstEvents.SelectedItem = 1;
+                // Selects the first event when any events exist.
+                lstEvents.SelectedItem = 0;
                 GUIControl.FocusControl(this.GetID, this.lstEvents.GetID);
             }
         }

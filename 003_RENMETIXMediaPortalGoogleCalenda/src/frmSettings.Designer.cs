@@ -92,6 +92,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar {
 			this.txtPassword.Text = "yourpassword";
 			this.toolTip1.SetToolTip(this.txtPassword, "Your Google account user-id, which is usually your full GMAIL.COM address (ie you" +
 					"rname@gmail.com).");
+			this.txtPassword.TextChanged += new System.EventHandler(this.Settings_Changed);
 			// 
 			// lblPassword
 			// 
@@ -133,6 +134,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar {
 			this.txtUserID.Text = "youremail@gmail.com";
 			this.toolTip1.SetToolTip(this.txtUserID, "Your Google account user-id, which is usually your full GMAIL.COM address (ie you" +
 					"rname@gmail.com).");
+			this.txtUserID.TextChanged += new System.EventHandler(this.Settings_Changed);
 			// 
 			// tabControl1
 			// 
@@ -171,6 +173,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar {
 			this.toolTip1.SetToolTip(this.chkLastUsedCalendarDisplay, "If checked, the last selected calendar will be queried for events in the specifie" +
 					"d time frame.");
 			this.chkLastUsedCalendarDisplay.UseVisualStyleBackColor = true;
+			this.chkLastUsedCalendarDisplay.CheckedChanged += new System.EventHandler(this.Settings_Changed);
 			// 
 			// chkTimeFormatIs24Hour
 			// 
@@ -184,6 +187,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar {
 			this.toolTip1.SetToolTip(this.chkTimeFormatIs24Hour, "If checked, times will be formatted using 00-23; otherwise, 00-12 with AM/PM indi" +
 					"cator.");
 			this.chkTimeFormatIs24Hour.UseVisualStyleBackColor = true;
+			this.chkTimeFormatIs24Hour.CheckedChanged += new System.EventHandler(this.Settings_Changed);
 			// 
 			// frmSettings
 			// 
@@ -226,8 +230,11 @@ namespace RENMETIX.MediaPortal.GoogleCalendar {
                 txtPassword.Text = this.PlugInSettings.Password;
                 chkTimeFormatIs24Hour.Checked = this.PlugInSettings.TimeFormatIs24Hour;
                 chkLastUsedCalendarDisplay.Checked = this.PlugInSettings.LastUsedCalendarDisplay;
+                IsDirty = false;
             } catch (Exception ex) {
                 Trace.LogException(ex);
+                this.PlugInSettings = new PlugInSettings();
+                MessageBox.Show("Could not load plugin settings!\n\n" + ex.Message, PluginName + " - Load Error");
             } finally {
                 Trace.LeaveMethod();
             }
@@ -265,9 +272,14 @@ namespace RENMETIX.MediaPortal.GoogleCalendar {
                 this.Close();
             } catch (Exception ex) {
                 Trace.LogException(ex);
+                MessageBox.Show("Could not save plugin settings!\n\n" + ex.Message, PluginName + " - Save Error");
             } finally {
                 Trace.LeaveMethod();
             }
+        }
+
+        private void Settings_Changed(object sender, EventArgs e) {
+            IsDirty = true;
         }
 
         private void butAuthTest_Click(object sender, EventArgs e) {
