@@ -524,8 +524,10 @@ namespace RENMETIX.Common
                         longValue = ic.ToInt64(null);
                         break;
                     case TypeCode.String:
-                        // Numeric strings are parsed as Int64, so "255" gives FF.
-                        longValue = Convert.ToInt64(value);
+                        // Numeric strings are parsed as Int64, so "255" gives FF; text that is no
+                        // Int64, such as "1.5", is refused.
+                        try { longValue = Convert.ToInt64(value); }
+                        catch (Exception) { throw new C3Exception(Msgs.ERROR_INVALID_HEX_INPUT_TYPE); }
                         break;
                     default:
                         throw new C3Exception(Msgs.ERROR_INVALID_HEX_INPUT_TYPE);
@@ -797,10 +799,10 @@ namespace RENMETIX.Common
                 // The sign is taken from the value before formatting, because the leading '-' in
                 // the text may be cut off by the truncation below.
                 isNeg = decimalValue < 0;
-				// The text comes from decimal.ToString with the current culture; only '.' is
+				// The text comes from decimal.ToString with the invariant culture; only '.' is
 				// removed, and a '-' stays in the digits, e.g. -10.1234 becomes "-101234D".
 				// Trailing zeros that the decimal keeps are kept as digits.
-				outPackedDecimal = decimalValue.ToString();
+				outPackedDecimal = decimalValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
 				outPackedDecimal = outPackedDecimal.Replace(".",string.Empty);
 
 				// Only the rightmost 18 characters are kept: the least significant digits are
@@ -917,9 +919,9 @@ namespace RENMETIX.Common
 				if (neg && !packedDecimalValue.StartsWith("-"))
 					packedDecimalValue = packedDecimalValue.Insert(0, "-");
 
-				// Convert.ToDecimal uses the current culture, so the inserted '.' is read as the
-				// decimal point only where the culture uses '.'.
-				retDecimalValue = Convert.ToDecimal(packedDecimalValue);
+				// Read with the invariant culture, so the inserted '.' is the decimal point
+				// whatever the current culture.
+				retDecimalValue = Convert.ToDecimal(packedDecimalValue, System.Globalization.CultureInfo.InvariantCulture);
 
 				return retDecimalValue;
 			}

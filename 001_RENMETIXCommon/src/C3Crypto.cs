@@ -171,17 +171,17 @@ namespace RENMETIX.Common
 				//generate MD5 hash from password
 				m = new MD5CryptoServiceProvider();
 				byte[] bytesKey = m.ComputeHash(System.Text.Encoding.ASCII.GetBytes(Password));
-				m = null;
+				m.Clear();
 
 				desCrypto = new TripleDESCryptoServiceProvider();
 				desCrypto.Key = bytesKey;
 				desCrypto.Mode = CipherMode.ECB;
 
-				byte[] bytesValue = System.Text.Encoding.ASCII.GetBytes(Value);
-				C3Trace.LogBinary(Level.Verbose, "ASCII Encoded Value", bytesValue);
+				byte[] bytesValue = System.Text.Encoding.UTF8.GetBytes(Value);
+				C3Trace.LogBinary(Level.Verbose, "UTF-8 Encoded Value", bytesValue);
 
 				string encryptedValue = Convert.ToBase64String(desCrypto.CreateEncryptor().TransformFinalBlock(bytesValue, 0, bytesValue.Length));
-				desCrypto = null;
+				desCrypto.Clear();
 				C3Trace.LogValue(Level.Verbose, "Encrypted value converted to Base64String", encryptedValue);
 
 				return encryptedValue;
@@ -279,7 +279,7 @@ namespace RENMETIX.Common
 				//generate MD5 hash from password
 				m = new MD5CryptoServiceProvider();
 				byte[] bytesKey = m.ComputeHash(System.Text.Encoding.ASCII.GetBytes(Password));
-				m = null;
+				m.Clear();
 
 				desCrypto = new TripleDESCryptoServiceProvider();
 				desCrypto.Key = bytesKey;
@@ -288,8 +288,8 @@ namespace RENMETIX.Common
 				byte[] bytesValue = Convert.FromBase64String(EncryptedValue);
 				C3Trace.LogBinary(Level.Verbose, "FromBase64String Value", bytesValue);
 
-				string decryptedValue = System.Text.Encoding.ASCII.GetString(desCrypto.CreateDecryptor().TransformFinalBlock(bytesValue, 0, bytesValue.Length));
-				desCrypto = null;
+				string decryptedValue = System.Text.Encoding.UTF8.GetString(desCrypto.CreateDecryptor().TransformFinalBlock(bytesValue, 0, bytesValue.Length));
+				desCrypto.Clear();
 				C3Trace.LogValue(Level.Verbose, "Decrypted value", decryptedValue);
 
 				return decryptedValue;

@@ -124,7 +124,8 @@ namespace RENMETIX.Common
         /// <returns>the friendly name of the enumerator value</returns>
         public static string GetFriendlyName(Type enumType, object nValue)
         {
-            string sValue = Enum.GetName(enumType, nValue);
+            // A value that names no single member, such as combined flags, takes its formatted text.
+            string sValue = Enum.GetName(enumType, nValue) ?? Enum.Format(enumType, nValue, "G");
             string work = _regex.Replace(sValue, new MatchEvaluator(FormatWord));
             return work.Trim();
         }

@@ -65,7 +65,7 @@ namespace RENMETIX.Common
 				{ // foreach...
 					dataarray = currentrecord.Split(new string[1]{keyvaluedelimiter},StringSplitOptions.RemoveEmptyEntries);
 
-					if(dataarray != null)
+					if(dataarray != null && dataarray.Length > 0)
 					{ // if...
 						key = dataarray[0].TrimEnd(new char[0]);
 						key = key.Replace("\r", string.Empty);

@@ -30,17 +30,19 @@ namespace RENMETIX.Common
 				return value;
 
 			int end;
+			int nearest = -1;
 			foreach(string delimiter in delimiters)
 			{
 				end = rec.IndexOf(delimiter, start + key.Length);
 				if (end < 0)
 				{
-					value = rec.Substring(start + key.Length);
+					if (nearest < 0)
+						value = rec.Substring(start + key.Length);
 				}
-				else
+				else if (nearest < 0 || end < nearest)
 				{
+					nearest = end;
 					value = rec.Substring(start + key.Length, end - start - key.Length);
-					break;
 				}
 			}
 			value = value.TrimEnd();
@@ -133,7 +135,7 @@ namespace RENMETIX.Common
 
 			if (removeFromSource)
 			{
-				string stringToRemove = key + value + delimiter;
+				string stringToRemove = end < 0 ? key + value : key + value + delimiter;
 				rec = rec.Replace(stringToRemove, string.Empty);
 			}
 			
@@ -194,7 +196,7 @@ namespace RENMETIX.Common
 			else
 				s = C3Parsing.GetKeyValue(delimitedvalue, valuedelimiterstart, valuedelimiterend);
 			
-			string[] split = s.Split(itemdelimiter.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+			string[] split = s.Split(new string[] { itemdelimiter }, StringSplitOptions.RemoveEmptyEntries);
 			
 			foreach (object item in split)
 			{

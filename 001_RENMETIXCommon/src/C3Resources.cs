@@ -312,7 +312,7 @@ namespace RENMETIX.Common
                 {
                     sFile = resManager.BaseName;
                 }
-                str = resManager.GetString(sName);
+                str = resManager.GetString(sName) ?? string.Empty;
                 if (parm1 != null)
                 {
                     str = str.Replace("%1", parm1);

@@ -505,11 +505,14 @@ namespace RENMETIX.Common
 			}
 			catch(Exception ex)
 			{
-				// Any other read failure, such as malformed XML, is only logged; the document was
-				// already replaced by an empty XmlDocument without a root, which XMLSetValue later
-				// rebuilds.
+				// A store that is missing (such as a folder not made yet) is taken for a new file:
+				// the document was already replaced by an empty XmlDocument without a root, which
+				// XMLSetValue later rebuilds. A store that exists but cannot be read, such as
+				// malformed XML, fails, so that no save overwrites it.
 				this.Trace.LogWarning("XML file could not be opened - assuming new file");
 				this.Trace.LogException("XML file could not be opened - assuming new file",ex);
+				if (this._datastoretype == DataStoreTypes.XMLFile ? File.Exists(this._storagefilepath) : isoStore2 != null && isoStore2.FileExists(this._storagefilepath))
+					throw;
 			}
 			finally
 			{

@@ -468,7 +468,7 @@ namespace RENMETIX.Common
 				{
 					Setting oldsetting;
 
-					if (!oldsettings.Contains(setting))
+					if (oldsettings[setting.Index] == null)
 						continue;
 
 					oldsetting = oldsettings[setting.Index];
@@ -526,7 +526,7 @@ namespace RENMETIX.Common
 			SettingsCollection t = (SettingsCollection)oupdate;
 			foreach(Setting sfrom in this)
 			{
-				if (t.Contains(sfrom))
+				if (t[sfrom.Index] != null)
 				{
 					Setting tto = t[sfrom.Index];
 					tto.Value = sfrom.Value;
@@ -655,7 +655,7 @@ namespace RENMETIX.Common
 				{
 					Setting oldsetting;
 
-					if (!oldsettings.Contains(setting))
+					if (oldsettings[setting.Index] == null)
 						continue;
 
 					oldsetting = oldsettings[setting.Index];
@@ -712,7 +712,7 @@ namespace RENMETIX.Common
 			DataSettingsCollection t = (DataSettingsCollection)oupdate;
 			foreach(Setting sfrom in this)
 			{
-				if (t.Contains(sfrom))
+				if (t[sfrom.Index] != null)
 				{
 					Setting tto = t[sfrom.Index];
 					tto.Value = sfrom.Value;

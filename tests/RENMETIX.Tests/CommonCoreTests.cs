@@ -51,6 +51,12 @@ namespace RENMETIX.Tests
 			protected override void Task() { ThreadId = TaskThreadUnmanagedId; }
 		}
 
+		private class EndlessTask : C3TaskBase
+		{
+			public ManualResetEvent Running = new ManualResetEvent(false);
+			protected override void Task() { Running.Set(); while (true) Thread.Sleep(10); }
+		}
+
 		[Fact]
 		public void DerivedTaskRunsOnItsThreadToCompleted()
 		{
@@ -68,6 +74,21 @@ namespace RENMETIX.Tests
 			Assert.True(task.TaskIsComplete);
 			Assert.Equal(1, started);
 			Assert.NotEqual(0u, task.ThreadId);
+
+			// A task stopped while it runs completes once, as Abended, with the abort status.
+			EndlessTask endless = new EndlessTask();
+			endless.TaskSummary = "Endless";
+			int stopped = 0;
+			string status = null;
+			endless.TaskCompleted += delegate { Interlocked.Increment(ref stopped); };
+			endless.TaskUpdated += delegate(object sender, C3TaskUpdateEventArgs e) { status = e.StatusText; };
+			endless.StartTask();
+			Assert.True(endless.Running.WaitOne(10000));
+			endless.StopTask();
+			Assert.True(endless.TaskThread.Join(10000));
+			Assert.Equal(1, stopped);
+			Assert.Equal(C3TaskBase.TaskStates.Abended, endless.TaskState);
+			Assert.Equal("The thread task Endless was aborted.", status);
 		}
 	}
 

@@ -65,6 +65,16 @@ namespace RENMETIX.Tests
 			Assert.Equal(0m, C3Convert.FromPackedDecimal(string.Empty, 2));
 			Assert.Equal("234567890123456789C", C3Convert.ToPackedDecimal(1234567890123456789m));
 			Assert.Throws<C3Exception>(() => C3Convert.FromPackedDecimal("12", -1));
+
+			// A culture whose decimal separator is a comma packs and reads the same digits.
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal("12345C", C3Convert.ToPackedDecimal(123.45m));
+				Assert.Equal(123456.54m, C3Convert.FromPackedDecimal("12345654", 2));
+			}
+			finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
 		}
 
 		[Fact]

@@ -17,6 +17,8 @@ namespace RENMETIX.Tests
 			string other = C3Crypto.EncryptString("my secret", "key");
 			Assert.NotEqual(secret, other);
 			Assert.Equal("my secret", C3Crypto.DecryptString(other, "key"));
+			Assert.Equal("4dr5QMjMX7UePie8uTx2ZQ==", other);
+			Assert.Equal("Grüße", C3Crypto.DecryptString(C3Crypto.EncryptString("Grüße", "key"), "key"));
 		}
 
 		[Fact]

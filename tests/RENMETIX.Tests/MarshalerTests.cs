@@ -11,6 +11,7 @@ namespace RENMETIX.Tests
 		[CustomMarshalAs(SizeConst = 8)] public int[] Numbers = new int[2];
 		[CustomMarshalAs(IsMvsHalfWord = true, ConvertCharset = BooleanEx.False)] public short Half;
 		[CustomMarshalAs(IsMvsFullWord = true, ConvertCharset = BooleanEx.False)] public int Full;
+		public ushort Code;
 	}
 
 	public class CodeRecord : AdvancedMarshaler
@@ -52,9 +53,11 @@ namespace RENMETIX.Tests
 			record.Numbers = new int[] { 1, 2 };
 			record.Half = 0x0102;
 			record.Full = 0x01020304;
+			record.Code = 0x80C1;
 			record.Serialize();
 
-			Assert.Equal(new byte[] { 0xC1, 0xC2, 0x40, 0x40, 0x40, 1, 0, 0, 0, 2, 0, 0, 0, 1, 2, 1, 2, 3, 4 }, record.ByteArray);
+			// Code's bytes C1 80 pass through the character set: EBCDIC 65 20.
+			Assert.Equal(new byte[] { 0xC1, 0xC2, 0x40, 0x40, 0x40, 1, 0, 0, 0, 2, 0, 0, 0, 1, 2, 1, 2, 3, 4, 0x65, 0x20 }, record.ByteArray);
 
 			MainframeRecord read = new MainframeRecord();
 			read.DeserializeFromByteArray(record.ByteArray);
@@ -62,6 +65,7 @@ namespace RENMETIX.Tests
 			Assert.Equal(new int[] { 1, 2 }, read.Numbers);
 			Assert.Equal(0x0102, read.Half);
 			Assert.Equal(0x01020304, read.Full);
+			Assert.Equal(0x80C1, read.Code);
 		}
 
 		[Fact]

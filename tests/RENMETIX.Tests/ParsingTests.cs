@@ -16,15 +16,21 @@ namespace RENMETIX.Tests
 			Assert.Equal(string.Empty, C3Parsing.GetKeyValue(rec, "ZIP=", ";"));
 			Assert.Equal("Smi", C3Parsing.GetKeyValue(rec, "NAME=", 3));
 			Assert.Equal("Smith", C3Parsing.GetKeyValue(rec, "NAME=", new string[] { "|", ";" }));
+			Assert.Equal("Smith", C3Parsing.GetKeyValue("NAME=Smith;AGE=42|CITY=Leeds", "NAME=", new string[] { "|", ";" }));
 			Assert.Equal("Leeds", C3Parsing.GetValueAfterDelimiter("CITY: Leeds ", ":"));
 
 			string source = rec;
 			Assert.Equal("42", C3Parsing.GetKeyValue(ref source, "AGE=", ";", true));
 			Assert.Equal("NAME=Smith;CITY=Leeds", source);
+			Assert.Equal("Leeds", C3Parsing.GetKeyValue(ref source, "CITY=", ";", true));
+			Assert.Equal("NAME=Smith;", source);
 
 			ArrayList list = new ArrayList();
 			C3Parsing.LoadArrayFromKeyValue(list, "LIST=[a,b,,c]", "LIST=[", "]", ",");
 			Assert.Equal(new object[] { "a", "b", "c" }, list.ToArray());
+			list.Clear();
+			C3Parsing.LoadArrayFromValue(list, "10 Main Street, Leeds", ", ");
+			Assert.Equal(new object[] { "10 Main Street", "Leeds" }, list.ToArray());
 		}
 
 		[Fact]

@@ -14,9 +14,11 @@ namespace RENMETIX.Tests
 	public class SamplePlugIn : C3PlugIn
 	{
 		public string Loaded = string.Empty;
+		public bool FailStart;
 
 		public SamplePlugIn()
 		{
+			PlugInStart += delegate { if (FailStart) throw new InvalidOperationException("no start"); };
 			PlugInSaveSettings += delegate(object sender, C3PlugInSettingsEventArgs e) { e.SetValue("Color", "blue"); };
 			PlugInLoadSettings += delegate(object sender, C3PlugInSettingsEventArgs e) { Loaded = e.GetValue("Color", "none"); };
 		}
@@ -24,8 +26,10 @@ namespace RENMETIX.Tests
 
 	public class SampleTask : C3PlugInThreadTask
 	{
+		public readonly ManualResetEvent Gate = new ManualResetEvent(true);
+		public string Status = "working";
 		public SampleTask(IC3PlugIn parent) : base(parent) {}
-		protected override void Task() { SetTaskStatus("working"); }
+		protected override void Task() { Gate.WaitOne(10000); SetTaskStatus(Status); }
 	}
 
 	public class PlugInTests
@@ -60,6 +64,10 @@ namespace RENMETIX.Tests
 			host.PlugInPropertyRequested += delegate(object sender, C3PlugInPropertyRequestedEventArgs e) { return "value of " + e.Name; };
 
 			SamplePlugIn plugin = (SamplePlugIn)host.CreatePlugInInstance(descriptor);
+			plugin.FailStart = true;
+			Assert.Equal("Error starting the plug-in RENMETIX.Tests.SamplePlugIn: no start", Assert.Throws<C3PlugInException>(() => host.StartPlugIn(plugin)).Message);
+			Assert.False(plugin.IsPlugInStarted);
+			plugin.FailStart = false;
 			Assert.True(host.StartPlugIn(plugin));
 			Assert.True(plugin.IsPlugInStarted);
 			Assert.Equal("none", plugin.Loaded);
@@ -73,6 +81,20 @@ namespace RENMETIX.Tests
 			plugin.StartPlugInThreadTask(task);
 			Assert.True(done.WaitOne(10000));
 			Assert.Equal("working", plugin.PlugInStatus);
+
+			// A second task started while the first runs still reports after the first completes.
+			SampleTask first = new SampleTask(plugin);
+			SampleTask second = new SampleTask(plugin);
+			first.Gate.Reset();
+			second.Gate.Reset();
+			second.Status = "second";
+			plugin.StartPlugInThreadTask(first);
+			plugin.StartPlugInThreadTask(second);
+			first.Gate.Set();
+			Assert.True(first.TaskThread.Join(10000));
+			second.Gate.Set();
+			Assert.True(second.TaskThread.Join(10000));
+			Assert.Equal("second", plugin.PlugInStatus);
 
 			Assert.True(host.StopPlugIn(plugin));
 			Assert.False(plugin.IsPlugInStarted);

@@ -39,6 +39,11 @@ namespace RENMETIX.Tests
 			Assert.Equal("none", loaded.GetKeyValue("App", "Name", "none"));
 			loaded.DeleteKey("App", null, true);
 			Assert.Empty(loaded.GetSectionNames(string.Empty));
+
+			// A file that cannot be read is refused, not taken for a new one and overwritten.
+			File.WriteAllText(path, "<ApplicationSettings><App>");
+			Assert.Throws<C3Exception>(() => new C3Settings(path));
+			Assert.Equal("<ApplicationSettings><App>", File.ReadAllText(path));
 		}
 
 		[Fact]

@@ -45,6 +45,18 @@ namespace RENMETIX.Tests
 			changed.CopyToMe(old);
 			Assert.True(changed.Changed);
 			Assert.Equal(SAVE_MODE.REPLACE, edited.SaveMode);
+
+			// The old collection holds other Setting objects of the same indexes, as a reload gives.
+			SettingsCollection reloaded = new SettingsCollection();
+			reloaded.Add(new Setting(2, "c"));
+			reloaded.CopyToMe(old);
+			Assert.True(reloaded.Changed);
+			DataSettingsCollection oldData = new DataSettingsCollection();
+			oldData.Add(new Setting(2, "b"));
+			DataSettingsCollection data = new DataSettingsCollection();
+			data.Add(new Setting(2, "c"));
+			data.CopyToMe(oldData);
+			Assert.True(data.Changed);
 		}
 
 		[Fact]
@@ -62,6 +74,12 @@ namespace RENMETIX.Tests
 			source.UpdateRelatedObject(target);
 			Assert.Equal("x", first.Value);
 			Assert.Equal("copied", first.Description);
+			DataSettingsCollection dataTarget = new DataSettingsCollection();
+			dataTarget.Add(new Setting(1, "y"));
+			DataSettingsCollection dataSource = new DataSettingsCollection();
+			dataSource.Add(new Setting(1, "x"));
+			dataSource.UpdateRelatedObject(dataTarget);
+			Assert.Equal("x", dataTarget[1].Value);
 
 			C3Exception refused = Assert.Throws<C3Exception>(() => source.UpdateRelatedObject(new DataSettingsCollection()));
 			Assert.Equal("RENMETIX.Common.SettingsCollection cannot update the object RENMETIX.Common.DataSettingsCollection: its type differs.", refused.Message);

@@ -84,7 +84,7 @@ namespace RENMETIX.Tests
 			string escaped = C3XmlUtility.Escape("a<b & \"c\"\r\n");
 			Assert.Equal("a&lt;b &amp; &quot;c&quot;\n", escaped);
 			Assert.Equal("a<b & \"c\"\n", C3XmlUtility.UnEscape(escaped));
-			Assert.Equal("a b ", C3XmlUtility.ReplaceCRLF("a\r\nb\n", " ").Replace("  ", " "));
+			Assert.Equal("a b ", C3XmlUtility.ReplaceCRLF("a\r\nb\n", " "));
 		}
 	}
 }

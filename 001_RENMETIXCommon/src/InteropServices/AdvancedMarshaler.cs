@@ -28,6 +28,11 @@ namespace RENMETIX.Common.InteropServices {
     /// </summary>
     private bool                    sizeOfAttributesInUse = false;
     private byte[]                  data           = null;
+    /// <summary>
+    /// Single-byte character set that the bytes of a number pass through on their way to and from
+    /// the record's character set; it keeps every byte value, where ASCII would turn 128-255 into '?'.
+    /// </summary>
+    private static readonly Encoding numberBytesEncoding = Encoding.GetEncoding(28591);
 
     public byte[] ByteArray {
       get { return data; }
@@ -417,14 +422,14 @@ namespace RENMETIX.Common.InteropServices {
           Array.Reverse(tempvalue.Value);
         }
         if (fieldattribute.ConvertCharset == BooleanEx.True) {
-          // The bytes go through the character set back to ASCII, undoing the conversion done when
-          // writing.
-          tempvalue.Value = Encoding.Convert(CharacterSetEncoding, Encoding.ASCII, tempvalue.Value);
+          // The bytes go through the character set back to single bytes, undoing the conversion
+          // done when writing.
+          tempvalue.Value = Encoding.Convert(CharacterSetEncoding, numberBytesEncoding, tempvalue.Value);
         } else if (fieldattribute.ConvertCharset == BooleanEx.NotSet && CharacterSet == MarshallingCharSet.EBCDIC) {
-          tempvalue.Value = Encoding.Convert(CharacterSetEncoding, Encoding.ASCII, tempvalue.Value);
+          tempvalue.Value = Encoding.Convert(CharacterSetEncoding, numberBytesEncoding, tempvalue.Value);
         }
       } else if (CharacterSet == MarshallingCharSet.EBCDIC) {
-        tempvalue.Value = Encoding.Convert(CharacterSetEncoding, Encoding.ASCII, tempvalue.Value);
+        tempvalue.Value = Encoding.Convert(CharacterSetEncoding, numberBytesEncoding, tempvalue.Value);
       }
       
       if (basetype == typeof(byte))  {
@@ -587,12 +592,12 @@ namespace RENMETIX.Common.InteropServices {
         }
         // Convert to EBCDIC (explicit)
         if (fieldattribute.ConvertCharset == BooleanEx.True) {
-          tempvalue.Value = Encoding.Convert(Encoding.ASCII, CharacterSetEncoding, tempvalue.Value);
+          tempvalue.Value = Encoding.Convert(numberBytesEncoding, CharacterSetEncoding, tempvalue.Value);
         } else if (fieldattribute.ConvertCharset == BooleanEx.NotSet && CharacterSet == MarshallingCharSet.EBCDIC) {
-          tempvalue.Value = Encoding.Convert(Encoding.ASCII, CharacterSetEncoding, tempvalue.Value);
+          tempvalue.Value = Encoding.Convert(numberBytesEncoding, CharacterSetEncoding, tempvalue.Value);
         }
       } else if (CharacterSet == MarshallingCharSet.EBCDIC) {
-        tempvalue.Value = Encoding.Convert(Encoding.ASCII, CharacterSetEncoding, tempvalue.Value);
+        tempvalue.Value = Encoding.Convert(numberBytesEncoding, CharacterSetEncoding, tempvalue.Value);
       }
      // Use work way around to avoid function overhead... 
       object[]       args            = null;

@@ -199,8 +199,8 @@ namespace RENMETIX.Common.PlugIns {
           return; // Nothing to do.
         }
         OnPlugInStart(_pluginhost, EventArgs.Empty);
-        // The flag is set after the handlers run. OnPlugInStart swallows handler exceptions, so
-        // the flag is set even if a handler failed.
+        // The flag is set after the handlers run, so a failed handler leaves the plug-in not
+        // started.
         _ispluginstarted = true;
       } catch(C3PlugInException) {
         throw; // Pass along the original PlugInExecption
@@ -234,7 +234,7 @@ namespace RENMETIX.Common.PlugIns {
         throw; // Pass along the original PlugInExecption
       } catch (Exception ex) {
         C3PlugInException plex =
-          new C3PlugInException(PlugInErrors.PLUGIN_STOPREQUEST, ex.Message, ex);
+          new C3PlugInException(PlugInErrors.HOST_SETSELECTEDPLUGIN, PlugInDescriptor.Title, ex.Message, ex);
         throw plex;
       }
     }
@@ -415,8 +415,8 @@ namespace RENMETIX.Common.PlugIns {
     #endregion
     #region On Event Virtual Methods
     /// <summary>
-    /// Each On* method swallows every handler exception, so a failing handler never stops the
-    /// host's call. The later handlers of the same event do not run.
+    /// A handler's exception goes on to the calling step, which wraps it with that step's error
+    /// code for the host. The later handlers of the same event do not run.
     /// </summary>
     protected virtual void OnPlugInStart(object sender, EventArgs e) {
       try {
@@ -424,6 +424,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInStart(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInStop(object sender, EventArgs e) {
@@ -432,6 +433,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInStop(sender,e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInSelect(object sender, EventArgs e) {
@@ -440,6 +442,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInSelect(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInShowUI(object sender, C3PlugInUIEventArgs e) {
@@ -448,6 +451,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInShowUI(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInLoadUI(object sender, C3PlugInUIEventArgs e) {
@@ -456,6 +460,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInLoadUI(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInStartUI(object sender, EventArgs e) {
@@ -464,6 +469,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInStartUI(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInStopUI(object sender, EventArgs e) {
@@ -472,6 +478,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInStopUI(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInThreadTaskStart(object sender, C3TaskUpdateEventArgs e) {
@@ -480,6 +487,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInThreadTaskStart(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInThreadTaskStop(object sender, EventArgs e) {
@@ -488,6 +496,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInThreadTaskStop(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInThreadTaskUpdate(object sender, C3TaskUpdateEventArgs e) {
@@ -496,6 +505,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInThreadTaskUpdate(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInSaveSettings(object sender, C3PlugInSettingsEventArgs e) {
@@ -504,6 +514,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInSaveSettings(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     protected virtual void OnPlugInLoadSettings(object sender, C3PlugInSettingsEventArgs e) {
@@ -512,6 +523,7 @@ namespace RENMETIX.Common.PlugIns {
           PlugInLoadSettings(sender, e);
         }
       } catch (Exception) {
+        throw;
       }
     }
     #endregion
@@ -551,9 +563,9 @@ namespace RENMETIX.Common.PlugIns {
     /// </summary>
     private void _pluginthreadtask_TaskCompleted(object sender, EventArgs e) {
       try {
-        _pluginthreadtask.TaskUpdated -= new C3TaskUpdateEventHandler(_pluginthreadtask_TaskUpdated);
-        _pluginthreadtask.TaskCompleted -= new EventHandler(_pluginthreadtask_TaskCompleted);
-        _pluginthreadtask.TaskStarted -= new EventHandler(_pluginthreadtask_TaskStarted);
+        ((C3TaskBase)sender).TaskUpdated -= new C3TaskUpdateEventHandler(_pluginthreadtask_TaskUpdated);
+        ((C3TaskBase)sender).TaskCompleted -= new EventHandler(_pluginthreadtask_TaskCompleted);
+        ((C3TaskBase)sender).TaskStarted -= new EventHandler(_pluginthreadtask_TaskStarted);
         if (PlugInCloseOnCompletion && PlugInStatusType == C3PlugInStatusTypes.Information) {
           if (_pluginhost != null) {
             _pluginhost.RaisePlugInStopRequested(this);

@@ -113,7 +113,7 @@ namespace RENMETIX.Common.PlugIns
 				if (resmanager != null)
 					baseName = resmanager.BaseName;
 
-				value = resmanager.GetString(localResourceName);
+				value = resmanager.GetString(localResourceName) ?? string.Empty;
 				if (Parm1 != null)
 				{
 					value = value.Replace("%1", Parm1);

@@ -1361,7 +1361,7 @@ namespace RENMETIX.Common.PlugIns
 			}
 			catch(Exception e) 
 			{
-				C3PlugInException ce = new C3PlugInException(PlugInErrors.HOST_STARTPLUGIN, plugin.PlugInDescriptor.Title, e.Message, e);
+				C3PlugInException ce = new C3PlugInException(PlugInErrors.HOST_STOPPLUGIN, plugin.PlugInDescriptor.Title, e.Message, e);
 				throw ce;
 			}
 			finally

@@ -275,6 +275,11 @@ namespace RENMETIX.Common.Threading
 				_taskinnerexception = null;
 				RaiseTaskCompleted();
 			}
+			catch (ThreadAbortException)
+			{
+				// StopTask aborted the thread: it has set the state and status and raises
+				// TaskCompleted itself.
+			}
 			catch (Exception e)
 			{
 				Log.LogException("Task method of thread task threw an exception!",e);

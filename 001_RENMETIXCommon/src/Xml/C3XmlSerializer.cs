@@ -360,6 +360,9 @@ namespace RENMETIX.Common.Xml
                     ((IC3XmlSerializer)(object)serializableObject).BeforeSerialization();
                 }
                 bf.Serialize(fs, serializableObject);
+                // The stream opens an existing file without truncating it; cut what a longer old
+                // content leaves behind.
+                fs.SetLength(fs.Position);
             }
         }
         #endregion

@@ -129,6 +129,7 @@ namespace RENMETIX.Common.Xml
 
 			if (!string.IsNullOrEmpty(value))
 			{
+				value = value.Replace("\r\n",replaceCharacter);
 				value = value.Replace("\n",replaceCharacter);
 				value = value.Replace("\r",replaceCharacter);
 			}
