@@ -83,6 +83,8 @@ namespace RENMETIX.Common
                 stream.Read(result2, 0, Convert.ToInt32(stream.Length));
                 result = Encoding.Default.GetString(result2);
             }
+            if (stream != null)
+                stream.Close();
             return result;
         }
 
@@ -172,8 +174,9 @@ namespace RENMETIX.Common
         public static Icon LoadIconStream(Type assemblyType, string iconName)
         {
             Assembly oAssembly = Assembly.GetAssembly(assemblyType);
-            Stream oStream = oAssembly.GetManifestResourceStream(iconName);
-            return new Icon(oStream);
+            // The icon reads all of its data when it is made, so the stream can be closed.
+            using (Stream oStream = oAssembly.GetManifestResourceStream(iconName))
+                return new Icon(oStream);
         }
 
         /// <summary>
@@ -186,8 +189,8 @@ namespace RENMETIX.Common
         /// <returns>a Icon Object</returns>
         public static Icon LoadIconStream(Type assemblyType, string iconName, Size iconSize)
         {
-            Icon oIcon1 = LoadIconStream(assemblyType, iconName);
-            return new Icon(oIcon1, iconSize);
+            using (Icon oIcon1 = LoadIconStream(assemblyType, iconName))
+                return new Icon(oIcon1, iconSize);
         }
 
         /// <summary>

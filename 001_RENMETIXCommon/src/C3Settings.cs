@@ -259,9 +259,9 @@ namespace RENMETIX.Common
 				//---Use the System Folder Path
 				//----------------------------------
 				string sPath=Environment.GetFolderPath(SystemFolder);
-				// GetFolderPath returns an empty string, not null, for folders that do not exist,
-				// so the temp-path fallback does not apply to that case.
-				if(sPath==null)
+				// GetFolderPath returns an empty string, not null, for folders that do not exist;
+				// the temp path is used then.
+				if(string.IsNullOrEmpty(sPath))
 				{
 					sPath=Path.GetTempPath();
 				}
@@ -636,10 +636,9 @@ namespace RENMETIX.Common
 					if(sSectionNameCompare.Substring(0,iPrefixLength)==sSectionNameSearch)
 					{
 						string sSectionName=oNode.Attributes["Name"].Value;
-						// The prefix is removed case-sensitively, though matching above ignores
-						// case, so a section matched with different casing keeps its prefix in the
-						// key.
-						string sKey=sSectionName.Replace(SectionNamePrefix,String.Empty);
+						// The matched prefix is cut off by its length, whatever its casing; the
+						// same text further along the name stays.
+						string sKey=sSectionName.Substring(iPrefixLength);
 						// SortedList.Add throws on a duplicate key, so two sections with the same
 						// name, or names that collapse to the same key, make this fail.
 						oReturn.Add(sKey,sSectionName);
@@ -1364,9 +1363,9 @@ namespace RENMETIX.Common
 					string sValueDecrypted=C3Crypto.DecryptString(sValue,C3Settings.CRYPTOKEY);
 					// StringSplitOptions.None keeps empty parts, so an empty stored value still
 					// yields two parts, e.g. "PC1^^" gives ["PC1",""].
-					string[] aParts=sValueDecrypted.Split(new string[]{"^^"},StringSplitOptions.None);
-					// Only the text between the first and second "^^" is returned, so a value that
-					// itself contains "^^" comes back cut short: "PC1^^a^^b" returns "a".
+					string[] aParts=sValueDecrypted.Split(new string[]{"^^"},2,StringSplitOptions.None);
+					// Only the first "^^" splits, so a value that itself contains "^^" comes back
+					// whole: "PC1^^a^^b" returns "a^^b".
 					sValue=aParts[1];
 					//---Check this item was encrypted on this machine
 					if(aParts[0].ToUpper()!=Environment.MachineName.ToUpper())

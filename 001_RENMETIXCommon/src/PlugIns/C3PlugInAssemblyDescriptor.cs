@@ -89,8 +89,15 @@ namespace RENMETIX.Common.PlugIns
 					else
 						this._image = (Bitmap)pia.GetImage(pia.Type);
 				}
-
-				// We want the description NOT to be null for database and diagnostic reasons.
+			}
+			catch (Exception e)
+			{
+				C3Trace.Trace.LogException(e);
+			}
+			finally
+			{
+				// We want the description NOT to be null for database and diagnostic reasons,
+				// also when reading an attribute or the image failed.
 				if (this._description == null)
 					this._description = string.Empty;
 				if (this._title == null)
@@ -99,10 +106,6 @@ namespace RENMETIX.Common.PlugIns
 					this._title = assembly.FullName;
 				if (string.IsNullOrEmpty(this._fileversion))
 					this._fileversion = this._version;
-			}
-			catch (Exception e)
-			{
-				C3Trace.Trace.LogException(e);
 			}
 		}
 
