@@ -40,11 +40,9 @@ namespace RENMETIX.GoogleData.Calendar
 			CalendarFeed calendars = service.Query(query);
 
 			C3CalendarEntryCollection results = new C3CalendarEntryCollection();
-			C3CalendarEntry c3ce;
 			foreach (CalendarEntry ce in calendars.Entries)
 			{
-				c3ce = GetC3CalendarEntryFromGoogleDataCalendarEntry(ce);
-				results.Add(c3ce);
+				results.Add(GetC3CalendarEntryFromGoogleDataCalendarEntry(ce));
 			}
 
 			return results;
@@ -75,7 +73,7 @@ namespace RENMETIX.GoogleData.Calendar
 				c3ce.Hidden = ce.Hidden;
 				c3ce.Updated = ce.Updated;
 
-				if ((object)ce.Location != null)
+				if (ce.Location != null)
 					c3ce.Location = ce.Location.ValueString;
 
 				foreach (AtomLink link in ce.Links)
@@ -141,21 +139,21 @@ namespace RENMETIX.GoogleData.Calendar
 			return results;
 		}
 
-		public static C3CalendarEventEntry GetC3CalendarEventEntryFromGoogleDataEventEntry(EventEntry ce)
+		public static C3CalendarEventEntry GetC3CalendarEventEntryFromGoogleDataEventEntry(EventEntry ee)
 		{
 			var c3cee = new C3CalendarEventEntry();
-			c3cee.GoogleEventEntry = ce;
-			c3cee.Title = ce.Title.Text;
-			c3cee.Contents = ce.Content.Content;
+			c3cee.GoogleEventEntry = ee;
+			c3cee.Title = ee.Title.Text;
+			c3cee.Contents = ee.Content.Content;
 
 			// Only the first location and the first time span are kept; recurring or multi-slot
 			// events lose the rest.
-			foreach (Where l in ce.Locations)
+			foreach (Where l in ee.Locations)
 			{
 				c3cee.Location = l.ValueString;
 				break;
 			}
-			foreach (Google.GData.Extensions.When time in ce.Times)
+			foreach (Google.GData.Extensions.When time in ee.Times)
 			{
 				c3cee.StartTime = time.StartTime;
 				c3cee.EndTime = time.EndTime;
@@ -166,17 +164,17 @@ namespace RENMETIX.GoogleData.Calendar
 
 		public static void AddEvent(CalendarService service, C3CalendarEntry calendar, string title, string contents, string location, DateTime startTime, DateTime endTime)
 		{
-			var ce = new EventEntry();
+			var ee = new EventEntry();
 
-			ce.Title.Text = title;
-			ce.Content.Content = contents;
+			ee.Title.Text = title;
+			ee.Content.Content = contents;
 
 			var where = new Where();
 			where.ValueString = location;
-			ce.Locations.Add(where);
+			ee.Locations.Add(where);
 
 			var when = new Google.GData.Extensions.When(startTime, endTime);
-			ce.Times.Add(when);
+			ee.Times.Add(when);
 
 			Uri postUri;
 			// A null calendar posts to the default private feed, the same address GetAllEvents
@@ -186,7 +184,7 @@ namespace RENMETIX.GoogleData.Calendar
 			else
 				postUri = new Uri(calendar.EventLink);
 
-			service.Insert(postUri, ce);
+			service.Insert(postUri, ee);
 		}
 
 		/// <summary>
