@@ -78,7 +78,7 @@ namespace RENMETIX.MediaPortal.WTVOrganizer
 				}
 				else
 				{
-					PlugSettings = new PlugInSettings() { };
+					PlugSettings = new PlugInSettings();
 					// The defaults are written at once, so later loads find the file and take the
 					// load branch instead of recreating them.
 					C3XmlSerializer<PlugInSettings>.Save(PlugSettings, SerializedSettingsPath, SerializedFormat.Binary);
