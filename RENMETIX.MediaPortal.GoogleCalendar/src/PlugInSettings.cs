@@ -107,11 +107,11 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
     /// </summary>
     public static string GetPath(C3TraceSession Trace)
     {
-      string PlugInName = "C3.MediaPortal.GoogleCalendar.xml";
+      string FileName = "C3.MediaPortal.GoogleCalendar.xml";
       string path = String.Format("{0}{1}{2}",
                                   global::MediaPortal.Configuration.Config.GetDirectoryInfo(global::MediaPortal.Configuration.Config.Dir.Config).FullName,
                                   Path.DirectorySeparatorChar,
-                                  PlugInName);
+                                  FileName);
       Trace.LogValue(Level.Verbose, "Plugin settings path", path);
       return path;
     }
@@ -192,7 +192,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
       return copy;
     }
 
-    #region Implementation of C3Common.Xml.IC3XmlSerializer
+    #region Implementation of RENMETIX.Common.Xml.IC3XmlSerializer
 
     void RENMETIX.Common.Xml.IC3XmlSerializer.AfterDeserialization(C3XmlDeserializeEventArgs e)
     {

@@ -95,9 +95,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 				string strSkin = GUIGraphicsContext.Skin + @"\RENMETIX.MediaPortal.GoogleCalendar.frmAddEvent.xml";
 				Trace.LogValue(Diag.SmartInspect.Level.Verbose, "Plugin skin path", strSkin);
 
-				bool retv = Load(strSkin);	// parse skin xml file for Plugin form layout
-
-				return retv;
+				return Load(strSkin);	// parse skin xml file for Plugin form layout
 			}
 			catch (Exception ex)
 			{
@@ -209,7 +207,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 
 				// The menu index is cast straight to the enum, so the menu must list options in
 				// declaration order, Title = 0 through Description = 4.
-				ContextMenuOptions man = (ContextMenuOptions)dlg.SelectedLabel; // Get the selected option
+				ContextMenuOptions selectedOption = (ContextMenuOptions)dlg.SelectedLabel; // Get the selected option
 
 				// Get a Keyboard from MediaPortal
 				VirtualKeyboard dlgKeyBoard = (VirtualKeyboard)GUIWindowManager.GetWindow((int)GUIWindow.Window.WINDOW_VIRTUAL_KEYBOARD);
@@ -224,7 +222,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 				}
 
 				Trace.LogValue(Diag.SmartInspect.Level.Verbose, "Modal Keyboard Dialog Window Text", dlgKeyBoard.Text);
-				switch (man)
+				switch (selectedOption)
 				{
 					case ContextMenuOptions.Title:
 						txtTitle.Label = dlgKeyBoard.Text;
@@ -285,10 +283,9 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 			{
 				GUIWindowManager.Process();
 				System.Threading.Thread.Sleep(0);
-				continue;
 			}
 			// True only on Completed, so the caller closes the page only after a confirmed save.
-			return BackgroundTaskState == Common.Threading.C3TaskBase.TaskStates.Completed ? true : false;
+			return BackgroundTaskState == Common.Threading.C3TaskBase.TaskStates.Completed;
 		}
 
 		/// <summary>

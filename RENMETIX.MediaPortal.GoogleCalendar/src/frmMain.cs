@@ -189,9 +189,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
         {
             get
             {
-                System.Reflection.Assembly asm = System.Reflection.Assembly.GetExecutingAssembly();
-                System.Version asm_ver = asm.GetName().Version;
-                return "Version " + asm_ver.ToString();
+                return "Version " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
             }
         }
 
@@ -429,9 +427,9 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
                 if (message.Message == GUIMessage.MessageType.GUI_MSG_WINDOW_INIT)
                 {
                     Trace.LogVerbose(@"Redirect from another window");
-                    // 80001 is WINDOW_ID + 1, the add-event window opened by ShowAddEventWindow;
-                    // coming back from it reloads events so a new entry appears.
-                    if (message.Param1 == 80001)
+                    // Coming back from the add-event window opened by ShowAddEventWindow reloads
+                    // events so a new entry appears.
+                    if (message.Param1 == frmAddEvent.WINDOW_ID)
                         RefreshEventsAsync();
                 }
                 
@@ -457,7 +455,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 
         #region Dialog Methods
 
-        internal static void ShowDialogError(string title, string messsage)
+        internal static void ShowDialogError(string title, string message)
         {
             try
             {
@@ -469,7 +467,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
                 if (dlgerror != null)
                 {
                     dlgerror.SetHeading(title);
-                    dlgerror.SetText(messsage);
+                    dlgerror.SetText(message);
                     dlgerror.DoModal(GUIWindowManager.ActiveWindow);
                 }
             }
@@ -847,9 +845,9 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
             try
             {
                 Trace.EnterMethod(Level.Debug);
-                // Opens the add-event window, ID 80001; the false argument means the current
+                // Opens the add-event window; the false argument means the current
                 // window is not replaced in history.
-                GUIWindowManager.ActivateWindow(frmMain.WINDOW_ID + 1, false);
+                GUIWindowManager.ActivateWindow(frmAddEvent.WINDOW_ID, false);
             }
             catch (System.Exception ex)
             {
@@ -878,14 +876,14 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 
                 lstEvents.Clear();
 
-                foreach (C3CalendarEventEntry eveentry in GoogleCalendarEvents)
+                foreach (C3CalendarEventEntry evententry in GoogleCalendarEvents)
                 {
                     GUIListItem listItem    = new GUIListItem();
-                    listItem.MusicTag       = eveentry;
+                    listItem.MusicTag       = evententry;
                     listItem.IsFolder       = false;
-                    listItem.Label          = eveentry.Title;
+                    listItem.Label          = evententry.Title;
                     // Label2 follows the 12- or 24-hour format chosen in Init.
-                    listItem.Label2         = eveentry.StartTime.ToString(@"dddd, MMMM dd - " + TimeFormatString);
+                    listItem.Label2         = evententry.StartTime.ToString(@"dddd, MMMM dd - " + TimeFormatString);
                     lstEvents.Add(listItem);
                 }
             }
@@ -910,19 +908,19 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
 
                 // Throws for -1 or an index beyond the collection; the catch below turns that into
                 // an error dialog.
-                C3CalendarEventEntry eveentry = GoogleCalendarEvents[SelectedEventIndex];
-                Trace.LogObject(Level.Verbose, @"Calendar event object to load", eveentry);
+                C3CalendarEventEntry evententry = GoogleCalendarEvents[SelectedEventIndex];
+                Trace.LogObject(Level.Verbose, @"Calendar event object to load", evententry);
 
                 lstEventData.Clear();
 
-                lstEventData.Add(new GUIListItem(eveentry.StartTime.ToString(@"MMMM dd, yyyy"), @"Start Date", null, false, null)); 
-                lstEventData.Add(new GUIListItem(eveentry.StartTime.ToString(TimeFormatString), @"Start Time", null, false, null));
-                lstEventData.Add(new GUIListItem(eveentry.EndTime.Date.ToString(@"MMMM dd, yyyy"), @"End Date", null, false, null)); 
-                lstEventData.Add(new GUIListItem(eveentry.EndTime.ToString(TimeFormatString), @"End Time", null, false, null));
+                lstEventData.Add(new GUIListItem(evententry.StartTime.ToString(@"MMMM dd, yyyy"), @"Start Date", null, false, null)); 
+                lstEventData.Add(new GUIListItem(evententry.StartTime.ToString(TimeFormatString), @"Start Time", null, false, null));
+                lstEventData.Add(new GUIListItem(evententry.EndTime.Date.ToString(@"MMMM dd, yyyy"), @"End Date", null, false, null)); 
+                lstEventData.Add(new GUIListItem(evententry.EndTime.ToString(TimeFormatString), @"End Time", null, false, null));
                 // The trailing space keeps the label non-empty when Location is empty.
-                lstEventData.Add(new GUIListItem(eveentry.Location + @" ", @"Location", null, false, null));
+                lstEventData.Add(new GUIListItem(evententry.Location + @" ", @"Location", null, false, null));
  
-                txtEventData.Label = eveentry.Contents;
+                txtEventData.Label = evententry.Contents;
             }
             catch (System.Exception ex)
             {
@@ -969,7 +967,7 @@ namespace RENMETIX.MediaPortal.GoogleCalendar
              
                 // Synchronises the button arrow with the stored order after dialogs that change
                 // other settings.
-                butSort.IsAscending             = (this.SelectedSortOrder == SortOrder.Ascending) ? true : false;
+                butSort.IsAscending             = (this.SelectedSortOrder == SortOrder.Ascending);
                 
                 butRange.Label                  = @"Range: " + C3Enum.GetFriendlyName(this.SelectedEventTimeRange.ToString());
             }
