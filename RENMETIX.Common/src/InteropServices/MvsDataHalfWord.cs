@@ -11,8 +11,8 @@ namespace RENMETIX.Common.InteropServices
 	/// </summary>
 	public struct MvsDataHalfWord
     {
-        public const UInt16 MaxValue = (UInt16)65535;		
-        public const UInt16 MinValue = (UInt16)0;
+        public const UInt16 MaxValue = UInt16.MaxValue;		
+        public const UInt16 MinValue = UInt16.MinValue;
         public UInt16 Value;
         public Int16 ValueInt16
         {

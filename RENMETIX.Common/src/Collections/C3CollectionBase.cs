@@ -168,21 +168,21 @@ namespace RENMETIX.Common.Collections
 				// caller unchanged.
 				throw; 
 			}
-			catch(Exception ex1) 
+			catch(Exception ex) 
 			{ 
 				// ArrayList.Sort wraps comparer failures in InvalidOperationException. Up to two
 				// levels of InnerException are peeled off so the caller sees the underlying cause.
-				if(ex1.InnerException == null) 
+				if(ex.InnerException == null) 
 				{ 
-					throw ex1; 
+					throw ex; 
 				}
-				else if(ex1.InnerException.InnerException == null) 
+				else if(ex.InnerException.InnerException == null) 
 				{ 
-					throw ex1.InnerException; 
+					throw ex.InnerException; 
 				}
 				else 
 				{ 
-					throw ex1.InnerException.InnerException; 
+					throw ex.InnerException.InnerException; 
 				}
 			}
 		} // Sort (Method)...

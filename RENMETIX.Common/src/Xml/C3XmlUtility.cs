@@ -10,7 +10,6 @@ namespace RENMETIX.Common.Xml
 	{
 		public static string GetAttributeValue(XmlNode node, string name)
 		{
-			string value;
 			if (node == null)
 				return string.Empty;
 
@@ -18,8 +17,7 @@ namespace RENMETIX.Common.Xml
 			{
 				if (string.Compare(childnode.Name, name, true) == 0)
 				{
-					value = childnode.Value;
-					return value;
+					return childnode.Value;
 				}
 			}
 
@@ -49,7 +47,6 @@ namespace RENMETIX.Common.Xml
 		
 		public static string GetElementValue(XmlNode node, string name)
 		{
-			string value;
 			if (node == null)
 				return string.Empty;
 
@@ -59,8 +56,7 @@ namespace RENMETIX.Common.Xml
 				{
 					if (string.Compare(childnode.Name, name, true) == 0)
 					{
-						value = childnode.InnerText;
-						return value;
+						return childnode.InnerText;
 					}
 				}
 			}

@@ -50,7 +50,6 @@ namespace RENMETIX.Common.Configuration {
         System.Configuration.Configuration config =
             ConfigurationManager.OpenMappedExeConfiguration(execonfigfilemap, ConfigurationUserLevel.None);
         string[] keylist = config.AppSettings.Settings.AllKeys;
-        KeyValueConfigurationCollection keyconfigcoll = config.AppSettings.Settings;
         bool found = false;
         for (int i = 0; i < keylist.Length; i++) {
           if (string.Compare(keylist[i], key, true) == 0) {

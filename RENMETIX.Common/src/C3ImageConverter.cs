@@ -25,9 +25,7 @@ namespace RENMETIX.Common
 		public static byte[] ImageToByteArray(Image image)
 		{
 			MemoryStream ms = new MemoryStream();
-			System.Drawing.Imaging.ImageFormat imf = ImageFormat.Gif;
-
-			image.Save(ms, imf);
+			image.Save(ms, ImageFormat.Gif);
 			return ms.ToArray();
 		}
 
@@ -41,8 +39,7 @@ namespace RENMETIX.Common
 		public Image byteArrayToImage(byte[] bytes)
 		{
 			MemoryStream ms = new MemoryStream(bytes);
-			Image i = Image.FromStream(ms);
-			return i;
+			return Image.FromStream(ms);
 		}
 		
 
@@ -56,8 +53,6 @@ namespace RENMETIX.Common
 		/// <returns>System.String</returns>
 		public static string ConvertColorNameToHex( string colorName )
 		{
-			string Result;
-
 			if (colorName == null)
 			{
 				return null;
@@ -69,8 +64,7 @@ namespace RENMETIX.Common
 			Color nameColor = Color.FromName(colorName);
 			if (nameColor.ToArgb() != 0)
 			{
-				Result = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(nameColor.A, nameColor.R, nameColor.G, nameColor.B));
-				return Result;
+				return System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(nameColor.A, nameColor.R, nameColor.G, nameColor.B));
 			}
 			return null;
 		}

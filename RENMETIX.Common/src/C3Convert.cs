@@ -349,22 +349,22 @@ namespace RENMETIX.Common
 		/// </remarks>
 		public static System.DateTime DateFromYY(string inyear)
 		{
-			int oDate;
+			int year;
             C3Exception eh;
 		    
             try
 			{
 				// Only the first two characters are used, so "96234" gives 96. A shorter string
 				// throws and is wrapped below.
-				oDate = Convert.ToInt32(inyear.Substring(0, 2));
+				year = Convert.ToInt32(inyear.Substring(0, 2));
 
 				// The order of these two checks matters: after 1900 is added the value is above
 				// 50, so the second check cannot add 2000 again. 51 gives 1951 and 50 gives 2050.
-				if (oDate > 50) oDate += 1900;
+				if (year > 50) year += 1900;
 				
-				if (oDate <= 50) oDate += 2000;
+				if (year <= 50) year += 2000;
 
-				return Convert.ToDateTime("1/1/" + oDate.ToString("0000"));
+				return Convert.ToDateTime("1/1/" + year.ToString("0000"));
 							
 			}
 			catch (Exception ex)
@@ -671,15 +671,14 @@ namespace RENMETIX.Common
 			//  Throws an exception if the character value is not between 0 and 255 inclusive.
 			if (value < 0 || value > 255)
 			{
-				throw new ArgumentOutOfRangeException("value", (object) value, "Must be between 1 and 255.");
+				throw new ArgumentOutOfRangeException("value", value, "Must be between 1 and 255.");
 			}
 
 			byte[] buffer;
 
 			// The single byte is decoded with code page 1252, so values 128 to 255 map to
 			// Windows-1252 characters, not to the same Unicode code points.
-			byte[] nc = new byte[] { (byte) value };
-			buffer = nc;
+			buffer = new byte[] { (byte) value };
 
 			return System.Text.Encoding.GetEncoding(1252).GetString(buffer);
 
@@ -723,14 +722,13 @@ namespace RENMETIX.Common
 			// Only the first character is used; the rest of the string is ignored.
 			if (value == null || value.Length == 0) 
 			{
-				throw new ArgumentOutOfRangeException("value", (object) value, "Must be a single character.");
+				throw new ArgumentOutOfRangeException("value", value, "Must be a single character.");
 			}
 
 			// Make a byte array.
 			char[] carray;
 			byte[] barray;
-			char [] da = { Convert.ToChar(value.Substring(0, 1)) };
-			carray = da;
+			carray = new char[] { Convert.ToChar(value.Substring(0, 1)) };
 
             // Encode the array.
             barray = System.Text.Encoding.GetEncoding(1252).GetBytes(carray);

@@ -23,8 +23,7 @@ namespace RENMETIX.Common.Xml
         /// </summary>
         public static T Load(string path)
         {
-            T instance = LoadFromDocumentFormat(null, path);
-            return instance;
+            return LoadFromDocumentFormat(null, path);
         }
 
         /// <summary>
@@ -54,8 +53,7 @@ namespace RENMETIX.Common.Xml
         /// </summary>
         public static T Load(string path, Type[] extraTypes)
         {
-            T instance = LoadFromDocumentFormat(extraTypes, path);
-            return instance;
+            return LoadFromDocumentFormat(extraTypes, path);
         }
 
         /// <summary>
@@ -98,8 +96,7 @@ namespace RENMETIX.Common.Xml
         /// </summary>
         public static string ToXml(T serializableObject, XmlWriterSettings settings)
         {
-            string xml = SaveToTextStringFormat(serializableObject, null, settings);
-            return xml;
+            return SaveToTextStringFormat(serializableObject, null, settings);
         }
 
         /// <summary>
@@ -116,9 +113,7 @@ namespace RENMETIX.Common.Xml
         // Load or Save
         static FileStream CreateFileStream(string path)
         {
-            FileStream result = null;
-            result = new FileStream(path, FileMode.OpenOrCreate);
-            return result;
+            return new FileStream(path, FileMode.OpenOrCreate);
         }
         // Load
         private static T LoadFromBinaryFormat(string path)
@@ -129,10 +124,10 @@ namespace RENMETIX.Common.Xml
                 BinaryFormatter bf = new BinaryFormatter();
                 result = bf.Deserialize(fs) as T;
                 // Send event telling object it is complete (Option for LoadFromDocumentFormat, LoadFromTextStringFormat, LoadFromBinaryFormat)
-                if ((object)result is IC3XmlSerializer)
+                if (result is IC3XmlSerializer)
                 {
                     C3XmlDeserializeEventArgs e = new C3XmlDeserializeEventArgs(C3XmlSerializerProcessType.FilePath, path);
-                    ((IC3XmlSerializer)(object)result).AfterDeserialization(e);
+                    ((IC3XmlSerializer)result).AfterDeserialization(e);
                 }
             }
             return result;
@@ -141,33 +136,25 @@ namespace RENMETIX.Common.Xml
         // Load or Save
         private static TextReader CreateTextReader(string path)
         {
-            TextReader result = null;
-            result = new StreamReader(path);
-            return result;
+            return new StreamReader(path);
         }
 
         // Load or Save
         private static TextWriter CreateTextWriter(string path)
         {
-            TextWriter result = null;
-            result = new StreamWriter(path);
-            return result;
+            return new StreamWriter(path);
         }
 
         // Load
         private static StringReader CreateStringReader(string value)
         {
-            StringReader result = null;
-            result = new StringReader(value);
-            return result;
+            return new StringReader(value);
         }
 
         // Save
         private static StringWriter CreateStringWriter()
         {
-            StringWriter result = null;
-            result = new StringWriter();
-            return result;
+            return new StringWriter();
         }
 
         // Load
@@ -266,9 +253,9 @@ namespace RENMETIX.Common.Xml
                 // Setup xmlSerializer
                 XmlSerializer xmlSerializer = CreateXmlSerializer(extraTypes);
                 // Before serialize event
-                if ((object)serializableObject is IC3XmlSerializer)
+                if (serializableObject is IC3XmlSerializer)
                 {
-                    ((IC3XmlSerializer)(object)serializableObject).BeforeSerialization();
+                    ((IC3XmlSerializer)serializableObject).BeforeSerialization();
                 }
                 // Serialize to the writer
                 xmlSerializer.Serialize(writer, serializableObject, ns);
@@ -301,10 +288,10 @@ namespace RENMETIX.Common.Xml
                 XmlSerializer xmlSerializer = CreateXmlSerializer(extraTypes);
                 result = xmlSerializer.Deserialize(reader) as T;
                 // Send event telling object it is complete (Option for LoadFromDocumentFormat, LoadFromTextStringFormat, LoadFromBinaryFormat)
-                if ((object)result is IC3XmlSerializer)
+                if (result is IC3XmlSerializer)
                 {
                     C3XmlDeserializeEventArgs e = new C3XmlDeserializeEventArgs(C3XmlSerializerProcessType.FilePath, path);
-                    ((IC3XmlSerializer)(object)result).AfterDeserialization(e);
+                    ((IC3XmlSerializer)result).AfterDeserialization(e);
                 }
             }
             return result;
@@ -320,10 +307,10 @@ namespace RENMETIX.Common.Xml
                 XmlSerializer xmlSerializer = CreateXmlSerializer(extraTypes);
                 result = xmlSerializer.Deserialize(reader) as T;
                 // Send event telling object it is complete (Option for LoadFromDocumentFormat, LoadFromTextStringFormat, LoadFromBinaryFormat)
-                if ((object)result is IC3XmlSerializer)
+                if (result is IC3XmlSerializer)
                 {
                     C3XmlDeserializeEventArgs e = new C3XmlDeserializeEventArgs(C3XmlSerializerProcessType.Text, value);
-                    ((IC3XmlSerializer)(object)result).AfterDeserialization(e);
+                    ((IC3XmlSerializer)result).AfterDeserialization(e);
                 }
             }
             return result;
@@ -339,9 +326,9 @@ namespace RENMETIX.Common.Xml
                 ns.Add(string.Empty, string.Empty);
                 XmlSerializer xmlSerializer = CreateXmlSerializer(extraTypes);
                 // Before serialize event
-                if ((object)serializableObject is IC3XmlSerializer)
+                if (serializableObject is IC3XmlSerializer)
                 {
-                    ((IC3XmlSerializer)(object)serializableObject).BeforeSerialization();
+                    ((IC3XmlSerializer)serializableObject).BeforeSerialization();
                 }
                 // Serialize
                 xmlSerializer.Serialize(stream, serializableObject, ns);
@@ -355,9 +342,9 @@ namespace RENMETIX.Common.Xml
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 // Before serialize event
-                if ((object)serializableObject is IC3XmlSerializer)
+                if (serializableObject is IC3XmlSerializer)
                 {
-                    ((IC3XmlSerializer)(object)serializableObject).BeforeSerialization();
+                    ((IC3XmlSerializer)serializableObject).BeforeSerialization();
                 }
                 bf.Serialize(fs, serializableObject);
                 // The stream opens an existing file without truncating it; cut what a longer old

@@ -79,9 +79,9 @@ namespace RENMETIX.Common
             Stream stream = oAssembly.GetManifestResourceStream(resourceName);
             if (stream != null && stream.Length > 0)
             {
-                byte[] result2 = new byte[stream.Length];
-                stream.Read(result2, 0, Convert.ToInt32(stream.Length));
-                result = Encoding.Default.GetString(result2);
+                byte[] bytes = new byte[stream.Length];
+                stream.Read(bytes, 0, Convert.ToInt32(stream.Length));
+                result = Encoding.Default.GetString(bytes);
             }
             if (stream != null)
                 stream.Close();
@@ -189,8 +189,8 @@ namespace RENMETIX.Common
         /// <returns>a Icon Object</returns>
         public static Icon LoadIconStream(Type assemblyType, string iconName, Size iconSize)
         {
-            using (Icon oIcon1 = LoadIconStream(assemblyType, iconName))
-                return new Icon(oIcon1, iconSize);
+            using (Icon oIcon = LoadIconStream(assemblyType, iconName))
+                return new Icon(oIcon, iconSize);
         }
 
         /// <summary>

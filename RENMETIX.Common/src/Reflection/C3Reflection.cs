@@ -32,15 +32,15 @@ namespace RENMETIX.Common.Reflection
                 {
                     Trace = C3Trace.Trace;
                 }
-                Assembly oAssemblyType = Assembly.GetExecutingAssembly();
+                Assembly oAssembly = Assembly.GetExecutingAssembly();
                 oStackTrace = new StackTrace();
                 // Go through call levels to find a change in the assemblies
                 while (iLevel <= 100)
                 {
                     // Set the assemblyType type id for this level
-                    Trace.LogObject(Level.Debug, "StackFrame level " + iLevel + " Assembly reference object", oAssemblyType);
+                    Trace.LogObject(Level.Debug, "StackFrame level " + iLevel + " Assembly reference object", oAssembly);
                     // if assembres are not equal to the current callers assembly or this assembly then this is the user's assembly call into here
-                    if (!oAssemblyType.Equals(typeof(C3Reflection).Assembly) && !oAssemblyType.Equals(assemblyType.Assembly))
+                    if (!oAssembly.Equals(typeof(C3Reflection).Assembly) && !oAssembly.Equals(assemblyType.Assembly))
                     {
                         // Assemblyis different! So use it from now on to tell the assembly that opened the trace.
                         if (bSearch)
@@ -51,19 +51,19 @@ namespace RENMETIX.Common.Reflection
 
                     // if we found the first level in another assembly then start checking for it in the the rest of 
                     // the call stack levels.
-                    if (oAssemblyType.Equals(assemblyType.Assembly))
+                    if (oAssembly.Equals(assemblyType.Assembly))
                     {
                         bSearch = true;
                     }
                     // update the assemblyType data from the stackframe?
                     oFrame = oStackTrace.GetFrame(iLevel);
                     oMethodBase = oFrame.GetMethod();
-                    oAssemblyType = oMethodBase.DeclaringType.Assembly;
+                    oAssembly = oMethodBase.DeclaringType.Assembly;
                     // Go to next level till max levels is achieved.
                     iLevel++;
                 }
-                Trace.LogObject(Level.Debug, "Returned Previous Assembly reference object", oAssemblyType);
-                return oAssemblyType;
+                Trace.LogObject(Level.Debug, "Returned Previous Assembly reference object", oAssembly);
+                return oAssembly;
             }
             catch (Exception)
             {

@@ -12,7 +12,7 @@ namespace RENMETIX.Common.InteropServices
 		/// <summary>
 		/// ulong.MaxValue
 		/// </summary>
-		public const UInt64 MaxValue= 18446744073709551615;
+		public const UInt64 MaxValue= UInt64.MaxValue;
 		/// <summary>
 		/// ulong.MinValue
 		/// </summary>

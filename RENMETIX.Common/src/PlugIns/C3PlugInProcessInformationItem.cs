@@ -24,11 +24,11 @@ namespace RENMETIX.Common.PlugIns
 			set {_ID = value;}
 		}
 
-		private System.String _item;
+		private System.String _value;
 		public System.String Value
 		{
-			get {return _item;}
-			set {_item = value;}
+			get {return _value;}
+			set {_value = value;}
 		}
 	}
 }

@@ -14,9 +14,9 @@ namespace RENMETIX.Common.PlugIns
         /// Each member chains from the previous one: 1080, 1081, 1082, 1083. Inserting a member
         /// shifts every later value.
         /// </summary>
-        PLUGIN_ONPLUGINSAVESETTINGS = ((int)PLUGIN_ONPLUGINLOADSETTINGS + 1),
-        PLUGIN_THREADTASKCANCELLED = ((int)PLUGIN_ONPLUGINSAVESETTINGS + 1),
-        PLUGIN_START_TASK = ((int)PLUGIN_THREADTASKCANCELLED + 1),
+        PLUGIN_ONPLUGINSAVESETTINGS = (PLUGIN_ONPLUGINLOADSETTINGS + 1),
+        PLUGIN_THREADTASKCANCELLED = (PLUGIN_ONPLUGINSAVESETTINGS + 1),
+        PLUGIN_START_TASK = (PLUGIN_THREADTASKCANCELLED + 1),
     }
 
     /// <summary>

@@ -67,8 +67,7 @@ namespace RENMETIX.Common.InteropServices
 				Array.Copy(this.Bytes,bytes,size) ;
 				Array.Reverse(bytes) ;
 				// The byte-swapped number, so 0x01020304 reads as 0x04030201.
-				uint value = BitConverter.ToUInt32(bytes,0) ;
-				return value ;
+				return BitConverter.ToUInt32(bytes,0) ;
 			}
 		}
 

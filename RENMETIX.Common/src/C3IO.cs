@@ -67,13 +67,13 @@ namespace RENMETIX.Common
 
 					if(dataarray != null && dataarray.Length > 0)
 					{ // if...
-						key = dataarray[0].TrimEnd(new char[0]);
+						key = dataarray[0].TrimEnd();
 						key = key.Replace("\r", string.Empty);
 						key = key.Replace("\n", string.Empty);
 
 						// A separate value is used only when the record splits into exactly two
 						// parts. Otherwise the key is used as the value.
-						value = (dataarray.Length == 2 ? dataarray[1].TrimEnd(new char[0]) : key);
+						value = (dataarray.Length == 2 ? dataarray[1].TrimEnd() : key);
 						while(true)
 						{ // while...
 							if(value.StartsWith("\r"))

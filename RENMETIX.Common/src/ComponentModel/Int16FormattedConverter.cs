@@ -16,16 +16,16 @@ namespace RENMETIX.Common.ComponentModel
 			if (context == null || context.Instance == null)
 				return sResult;
 
-			FormattedConverterFormatStringAttribute iAttribute=
+			FormattedConverterFormatStringAttribute attribute=
 				(FormattedConverterFormatStringAttribute)
 				context.PropertyDescriptor.Attributes[typeof(FormattedConverterFormatStringAttribute)];
 
 			// Only properties that carry the format attribute get reformatted text; all others
 			// keep the base text.
-			if (iAttribute == null)
+			if (attribute == null)
 				return sResult;
 			else
-				return Convert.ToInt16(sResult).ToString(iAttribute.FormatString);
+				return Convert.ToInt16(sResult).ToString(attribute.FormatString);
 		}
 
 		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)

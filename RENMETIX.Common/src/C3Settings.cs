@@ -467,31 +467,31 @@ namespace RENMETIX.Common
 		}
 		private void XMLLoadSettings()
 		{
-			XmlTextReader xmlReader2 = null;
-			IsolatedStorageFile isoStore2 = null;
-			StreamReader oStreamReader2=null;
+			XmlTextReader xmlReader = null;
+			IsolatedStorageFile isoStore = null;
+			StreamReader oStreamReader=null;
 			
 			try
 			{
 				switch (this._datastoretype)
 				{
 					case DataStoreTypes.XMLFile:
-						xmlReader2 = new XmlTextReader(this._storagefilepath);
+						xmlReader = new XmlTextReader(this._storagefilepath);
 					    // The document is replaced before Load so nothing left from an earlier
 					    // load stays in memory if the reload succeeds.
 					    this._xmlDocument=null;
 					    this._xmlDocument = new XmlDocument();
-						this._xmlDocument.Load(xmlReader2);
+						this._xmlDocument.Load(xmlReader);
 						break;
 					
 					case DataStoreTypes.IsolatedStorage:
-						isoStore2 = IsolatedStorageFile.GetUserStoreForAssembly();
+						isoStore = IsolatedStorageFile.GetUserStoreForAssembly();
 						// FileMode.Open throws FileNotFoundException when the store has no file
 						// yet, which is handled below as a new file.
-						oStreamReader2 = new StreamReader(new IsolatedStorageFileStream(this.StorageFilePath, FileMode.Open, isoStore2));
+						oStreamReader = new StreamReader(new IsolatedStorageFileStream(this.StorageFilePath, FileMode.Open, isoStore));
 					    this._xmlDocument=null;
 					    this._xmlDocument = new XmlDocument();
-						this._xmlDocument.Load(oStreamReader2);
+						this._xmlDocument.Load(oStreamReader);
 						break;
 				}
 			}
@@ -511,28 +511,28 @@ namespace RENMETIX.Common
 				// malformed XML, fails, so that no save overwrites it.
 				this.Trace.LogWarning("XML file could not be opened - assuming new file");
 				this.Trace.LogException("XML file could not be opened - assuming new file",ex);
-				if (this._datastoretype == DataStoreTypes.XMLFile ? File.Exists(this._storagefilepath) : isoStore2 != null && isoStore2.FileExists(this._storagefilepath))
+				if (this._datastoretype == DataStoreTypes.XMLFile ? File.Exists(this._storagefilepath) : isoStore != null && isoStore.FileExists(this._storagefilepath))
 					throw;
 			}
 			finally
 			{
-				if (xmlReader2 != null)
-					xmlReader2.Close();
-				if (isoStore2 != null) 
+				if (xmlReader != null)
+					xmlReader.Close();
+				if (isoStore != null) 
 				{
-					isoStore2.Close();
-					isoStore2.Dispose();
+					isoStore.Close();
+					isoStore.Dispose();
 				}
-				if(oStreamReader2!=null)
+				if(oStreamReader!=null)
 				{
-					oStreamReader2.Close();
+					oStreamReader.Close();
 				}
 			}
 		}
 		private void XMLSaveSettings()
 		{
-			IsolatedStorageFile isoStore2 = null;
-			StreamWriter oStreamWriter2 = null;
+			IsolatedStorageFile isoStore = null;
+			StreamWriter oStreamWriter = null;
 			
 			try
 			{
@@ -552,14 +552,14 @@ namespace RENMETIX.Common
 						this._xmlDocument.Save(this._storagefilepath);
 						break;
 					case DataStoreTypes.IsolatedStorage:
-						isoStore2 = IsolatedStorageFile.GetUserStoreForAssembly();
+						isoStore = IsolatedStorageFile.GetUserStoreForAssembly();
 						// FileMode.Create truncates an existing file, so a shorter document leaves
 						// no old bytes behind.
-						oStreamWriter2 = new StreamWriter(new IsolatedStorageFileStream(this.StorageFilePath, FileMode.Create, isoStore2));
+						oStreamWriter = new StreamWriter(new IsolatedStorageFileStream(this.StorageFilePath, FileMode.Create, isoStore));
 						// OuterXml is written as text through the StreamWriter's default encoding,
 						// not through XmlDocument.Save.
-						oStreamWriter2.Write(this._xmlDocument.OuterXml);
-						oStreamWriter2.Flush();
+						oStreamWriter.Write(this._xmlDocument.OuterXml);
+						oStreamWriter.Flush();
 						break;
 				}
 			}
@@ -571,17 +571,17 @@ namespace RENMETIX.Common
 			}
 			finally
 			{
-				if(isoStore2!=null) 
+				if(isoStore!=null) 
 				{
-					isoStore2.Close();
-					isoStore2.Dispose();
-					isoStore2=null;
+					isoStore.Close();
+					isoStore.Dispose();
+					isoStore=null;
 				}
-				if(oStreamWriter2!=null)
+				if(oStreamWriter!=null)
 				{
-					oStreamWriter2.Close();
+					oStreamWriter.Close();
 				}
-				oStreamWriter2=null;
+				oStreamWriter=null;
 			}
 		}
 		
@@ -1648,7 +1648,7 @@ namespace RENMETIX.Common
 					KeyName=String.Empty;
 				
 				// Integers are stored as their current-culture text and never encrypted.
-				string Setting2=Setting.ToString();
+				string sSetting=Setting.ToString();
 				
 				//*-------------------------------------
 				//* Determine whether Registry data store
@@ -1656,13 +1656,13 @@ namespace RENMETIX.Common
 				switch(this._datastoretype)
 				{
 					case DataStoreTypes.WindowsRegistry:
-						this.RegSetValue(SectionName,KeyName,Setting2);
+						this.RegSetValue(SectionName,KeyName,sSetting);
 						break;
 					case DataStoreTypes.XMLFile:
-						this.XMLSetValue(SectionName,KeyName,Setting2);
+						this.XMLSetValue(SectionName,KeyName,sSetting);
 						break;
 					case DataStoreTypes.IsolatedStorage:
-						this.XMLSetValue(SectionName,KeyName,Setting2);
+						this.XMLSetValue(SectionName,KeyName,sSetting);
 						break;
 				}
 			}
