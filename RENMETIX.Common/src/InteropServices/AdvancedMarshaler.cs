@@ -186,26 +186,26 @@ namespace RENMETIX.Common.InteropServices {
     /// </summary>
     protected int GetFieldSize(FieldInfo field) {
       int fieldsize = 0;
-      CustomMarshalAsAttribute marshalasattribute = null;
+      CustomMarshalAsAttribute fieldattribute = null;
 
       // Get field custom attributes from marshaled class
-      marshalasattribute = GetCustomAttribute(field); 
+      fieldattribute = GetCustomAttribute(field); 
 
       // Requires Explicit Check (custom marshalling required)
-      if (marshalasattribute != null) {
+      if (fieldattribute != null) {
         // If Size Field specified, retrieve contents of sizefield
-        if (marshalasattribute.SizeFieldName != null) {
+        if (fieldattribute.SizeFieldName != null) {
           // The named size field must be a public instance int field of this class; its current
           // value becomes the size.
           sizeOfAttributesInUse = true;
-          return (int)GetType().GetField(marshalasattribute.SizeFieldName).GetValue(this);
+          return (int)GetType().GetField(fieldattribute.SizeFieldName).GetValue(this);
         } 
         //
 	      // Verify been specified - Have to make decission before it comes to overlay
         // or not to overlay. The IsMvsHalfWord, IsMvsFullWord, IsMvsDoubleWord is the
         // hook to use these functions. 
         //
-        if (marshalasattribute.IsMvsHalfWord || marshalasattribute.IsMvsFullWord || marshalasattribute.IsMvsDoubleWord) {
+        if (fieldattribute.IsMvsHalfWord || fieldattribute.IsMvsFullWord || fieldattribute.IsMvsDoubleWord) {
           // Word attributes reverse the bytes of a number, which has no meaning for text, so they
           // are refused on strings.
           if (field.FieldType == typeof(String)) {
@@ -213,7 +213,7 @@ namespace RENMETIX.Common.InteropServices {
           }
         }
       // Default to fixed size
-        return marshalasattribute.SizeConst;
+        return fieldattribute.SizeConst;
       } // perhaps auto-marshalling
       else {
         // An array without the attribute takes its current length, so it must be created before
@@ -227,7 +227,7 @@ namespace RENMETIX.Common.InteropServices {
     }
 
     protected CustomMarshalAsAttribute GetCustomAttribute(FieldInfo field) {
-      CustomMarshalAsAttribute marshalasattribute = null;
+      CustomMarshalAsAttribute fieldattribute = null;
       object[] attributes = null;
 
       // Get field custom attributes from marshaled class
@@ -235,10 +235,10 @@ namespace RENMETIX.Common.InteropServices {
 
       // Requires Explicit Check (custom marshalling required)
       if (attributes.Length == 0) {
-        return marshalasattribute;
+        return fieldattribute;
       }
-      marshalasattribute = (CustomMarshalAsAttribute)attributes[0]; 
-      return marshalasattribute;
+      fieldattribute = (CustomMarshalAsAttribute)attributes[0]; 
+      return fieldattribute;
     }
 
     public int GetSize() {
@@ -499,12 +499,12 @@ namespace RENMETIX.Common.InteropServices {
               // Assume array of structures...
               int elementcount = GetFieldSize(field);
               // Next assumption is array of classes.
-              MethodInfo    structurereadmethod = (MethodInfo)MarshallingMethods.WriteMethods[typeof(AdvancedMarshaler)];
+              MethodInfo    structurewritemethod = (MethodInfo)MarshallingMethods.WriteMethods[typeof(AdvancedMarshaler)];
               Array structurearray              = (Array)field.GetValue(this);
               for (int i=0; i<elementcount; i++) {
                 // Writes only as many elements as the size says, so the array must hold at least
                 // that many.
-                structurereadmethod.Invoke(structurearray.GetValue(i),new object[]{writer});
+                structurewritemethod.Invoke(structurearray.GetValue(i),new object[]{writer});
               }
             }
           } // Is string?
